@@ -1,0 +1,125 @@
+// Stand-in for the Silverlight runtime (a host program that cannot be had here): panels and controls.
+using System;
+using System.Collections.ObjectModel;
+using System.Windows.Controls.Primitives;
+using System.Windows.Markup;
+
+namespace System.Windows.Controls
+{
+    /// <summary>A panel's children; each added child gets the panel as its parent.</summary>
+    public class UIElementCollection : Collection<UIElement>
+    {
+        private readonly UIElement owner;
+
+        internal UIElementCollection(UIElement owner) { this.owner = owner; }
+
+        protected override void InsertItem(int index, UIElement item)
+        {
+            if (item.VisualParent != null)
+                throw new InvalidOperationException("The element already has a parent.");
+            base.InsertItem(index, item);
+            owner.Adopt(item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].VisualParent = null;
+            base.RemoveItem(index);
+        }
+
+        protected override void SetItem(int index, UIElement item)
+        {
+            RemoveItem(index);
+            InsertItem(index, item);
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (UIElement item in this)
+                item.VisualParent = null;
+            base.ClearItems();
+        }
+    }
+
+    [ContentProperty("Children")]
+    public abstract class Panel : FrameworkElement
+    {
+        private static readonly DependencyProperty ChildrenProperty = DependencyProperty.Register("Children", typeof(UIElementCollection), typeof(Panel), null);
+
+        protected Panel() { SetValue(ChildrenProperty, new UIElementCollection(this)); }
+
+        public UIElementCollection Children => (UIElementCollection)GetValue(ChildrenProperty);
+    }
+
+    public class Canvas : Panel
+    {
+        public static readonly DependencyProperty LeftProperty = DependencyProperty.RegisterAttached("Left", typeof(double), typeof(Canvas), null);
+        public static readonly DependencyProperty TopProperty = DependencyProperty.RegisterAttached("Top", typeof(double), typeof(Canvas), null);
+        public static readonly DependencyProperty ZIndexProperty = DependencyProperty.RegisterAttached("ZIndex", typeof(int), typeof(Canvas), null);
+    }
+
+    public class Control : FrameworkElement
+    {
+    }
+
+    [ContentProperty("Content")]
+    public class UserControl : Control
+    {
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(UIElement), typeof(UserControl),
+            new PropertyMetadata((d, e) => ((UIElement)d).Adopt((UIElement)e.NewValue)));
+
+        public UIElement Content { get => (UIElement)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+    }
+
+    [ContentProperty("Content")]
+    public class ContentPresenter : FrameworkElement
+    {
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(ContentPresenter),
+            new PropertyMetadata((d, e) => ((UIElement)d).Adopt(e.NewValue as UIElement)));
+
+        public object Content { get => GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+    }
+
+    [ContentProperty("Text")]
+    public class TextBlock : FrameworkElement
+    {
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextBlock), new PropertyMetadata(""));
+
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+    }
+
+    public class TextChangedEventArgs : RoutedEventArgs
+    {
+    }
+
+    public delegate void TextChangedEventHandler(object sender, TextChangedEventArgs e);
+
+    public class TextBox : Control
+    {
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextBox),
+            new PropertyMetadata("", (d, e) => ((TextBox)d).TextChanged?.Invoke(d, new TextChangedEventArgs { OriginalSource = d })));
+
+        /// <summary>Raised when Text takes a different value.</summary>
+        public event TextChangedEventHandler TextChanged;
+
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value ?? ""); }
+    }
+
+    public class SelectionChangedEventArgs : RoutedEventArgs
+    {
+    }
+
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
+    public class ComboBox : Selector
+    {
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    public abstract class Selector : Control
+    {
+        public event SelectionChangedEventHandler SelectionChanged;
+    }
+}

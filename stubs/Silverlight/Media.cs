@@ -1,0 +1,192 @@
+// Stand-in for the Silverlight runtime (a host program that cannot be had here): colours, brushes, transforms and geometry.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Markup;
+
+namespace System.Windows.Media
+{
+    public struct Color : IEquatable<Color>
+    {
+        public byte A { get; set; }
+        public byte R { get; set; }
+        public byte G { get; set; }
+        public byte B { get; set; }
+
+        public static Color FromArgb(byte a, byte r, byte g, byte b) => new Color { A = a, R = r, G = g, B = b };
+
+        /// <summary>"#AARRGGBB", "#RRGGBB" or a name of Colors.</summary>
+        internal static Color Parse(string text)
+        {
+            text = text.Trim();
+            if (text.StartsWith("#"))
+            {
+                uint value = uint.Parse(text.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+                if (text.Length == 7)
+                    value |= 0xFF000000;
+                return FromArgb((byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value);
+            }
+            PropertyInfo named = typeof(Colors).GetProperty(text, BindingFlags.Static | BindingFlags.Public | BindingFlags.IgnoreCase);
+            return named != null ? (Color)named.GetValue(null) : throw new FormatException("Unknown colour " + text + ".");
+        }
+
+        public bool Equals(Color other) => A == other.A && R == other.R && G == other.G && B == other.B;
+        public override bool Equals(object obj) => obj is Color other && Equals(other);
+        public override int GetHashCode() => (A << 24) | (R << 16) | (G << 8) | B;
+        public static bool operator ==(Color left, Color right) => left.Equals(right);
+        public static bool operator !=(Color left, Color right) => !left.Equals(right);
+        public override string ToString() => string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", A, R, G, B);
+    }
+
+    public static class Colors
+    {
+        public static Color Black => Color.FromArgb(255, 0, 0, 0);
+        public static Color Blue => Color.FromArgb(255, 0, 0, 255);
+        public static Color Gray => Color.FromArgb(255, 128, 128, 128);
+        public static Color Green => Color.FromArgb(255, 0, 128, 0);
+        public static Color LightGray => Color.FromArgb(255, 211, 211, 211);
+        public static Color Red => Color.FromArgb(255, 255, 0, 0);
+        public static Color Transparent => Color.FromArgb(0, 255, 255, 255);
+        public static Color White => Color.FromArgb(255, 255, 255, 255);
+    }
+
+    public abstract class Brush : DependencyObject
+    {
+        internal static Brush Parse(string text) => new SolidColorBrush(Color.Parse(text));
+    }
+
+    public class SolidColorBrush : Brush
+    {
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(SolidColorBrush), null);
+
+        public SolidColorBrush() { }
+        public SolidColorBrush(Color color) { Color = color; }
+
+        public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
+    }
+
+    public class PointCollection : Collection<Point>
+    {
+        /// <summary>"x,y x,y ..." as XAML writes points.</summary>
+        internal static PointCollection Parse(string text)
+        {
+            var points = new PointCollection();
+            double[] numbers = Geometry.Numbers(text);
+            for (int i = 0; i + 1 < numbers.Length; i += 2)
+                points.Add(new Point(numbers[i], numbers[i + 1]));
+            return points;
+        }
+    }
+
+    public abstract class Transform : DependencyObject
+    {
+    }
+
+    public class TranslateTransform : Transform
+    {
+        public static readonly DependencyProperty XProperty = DependencyProperty.Register("X", typeof(double), typeof(TranslateTransform), null);
+        public static readonly DependencyProperty YProperty = DependencyProperty.Register("Y", typeof(double), typeof(TranslateTransform), null);
+
+        public double X { get => (double)GetValue(XProperty); set => SetValue(XProperty, value); }
+        public double Y { get => (double)GetValue(YProperty); set => SetValue(YProperty, value); }
+    }
+
+    public enum Stretch { None, Fill, Uniform, UniformToFill }
+
+    public abstract class Geometry : DependencyObject
+    {
+        internal static double[] Numbers(string text) =>
+            Regex.Matches(text, @"-?(\d+\.?\d*|\.\d+)([eE]-?\d+)?").Cast<Match>().Select(m => double.Parse(m.Value, CultureInfo.InvariantCulture)).ToArray();
+
+        /// <summary>Path data: figures of M (move), L (line) and Z (close).</summary>
+        internal static Geometry Parse(string text)
+        {
+            var geometry = new PathGeometry();
+            PathFigure figure = null;
+            foreach (Match command in Regex.Matches(text, @"([MLZmlz])([^MLZmlz]*)"))
+            {
+                double[] numbers = Numbers(command.Groups[2].Value);
+                switch (char.ToUpperInvariant(command.Groups[1].Value[0]))
+                {
+                    case 'M':
+                        figure = new PathFigure { StartPoint = new Point(numbers[0], numbers[1]) };
+                        geometry.Figures.Add(figure);
+                        for (int i = 2; i + 1 < numbers.Length; i += 2)
+                            figure.Segments.Add(new LineSegment { Point = new Point(numbers[i], numbers[i + 1]) });
+                        break;
+                    case 'L':
+                        for (int i = 0; i + 1 < numbers.Length; i += 2)
+                            figure.Segments.Add(new LineSegment { Point = new Point(numbers[i], numbers[i + 1]) });
+                        break;
+                    default:
+                        figure.IsClosed = true;
+                        break;
+                }
+            }
+            return geometry;
+        }
+    }
+
+    public class PathFigureCollection : Collection<PathFigure>
+    {
+    }
+
+    public class PathSegmentCollection : Collection<PathSegment>
+    {
+    }
+
+    [ContentProperty("Figures")]
+    public class PathGeometry : Geometry
+    {
+        public static readonly DependencyProperty FiguresProperty = DependencyProperty.Register("Figures", typeof(PathFigureCollection), typeof(PathGeometry), null);
+
+        public PathGeometry() { Figures = new PathFigureCollection(); }
+
+        public PathFigureCollection Figures { get => (PathFigureCollection)GetValue(FiguresProperty); set => SetValue(FiguresProperty, value); }
+    }
+
+    [ContentProperty("Segments")]
+    public class PathFigure : DependencyObject
+    {
+        public static readonly DependencyProperty SegmentsProperty = DependencyProperty.Register("Segments", typeof(PathSegmentCollection), typeof(PathFigure), null);
+        public static readonly DependencyProperty StartPointProperty = DependencyProperty.Register("StartPoint", typeof(Point), typeof(PathFigure), null);
+        public static readonly DependencyProperty IsClosedProperty = DependencyProperty.Register("IsClosed", typeof(bool), typeof(PathFigure), null);
+
+        public PathFigure() { Segments = new PathSegmentCollection(); }
+
+        public PathSegmentCollection Segments { get => (PathSegmentCollection)GetValue(SegmentsProperty); set => SetValue(SegmentsProperty, value); }
+        public Point StartPoint { get => (Point)GetValue(StartPointProperty); set => SetValue(StartPointProperty, value); }
+        public bool IsClosed { get => (bool)GetValue(IsClosedProperty); set => SetValue(IsClosedProperty, value); }
+    }
+
+    public abstract class PathSegment : DependencyObject
+    {
+    }
+
+    public class LineSegment : PathSegment
+    {
+        public static readonly DependencyProperty PointProperty = DependencyProperty.Register("Point", typeof(Point), typeof(LineSegment), null);
+
+        public Point Point { get => (Point)GetValue(PointProperty); set => SetValue(PointProperty, value); }
+    }
+}
+
+namespace System.Windows.Media.Animation
+{
+    /// <summary>Stand-in: imported by the project's files; animation comes with the parts that run storyboards.</summary>
+    public class Storyboard : DependencyObject
+    {
+    }
+}
+
+namespace System.Windows.Ink
+{
+    /// <summary>Stand-in: the namespace is imported by the project's files, nothing in it is called.</summary>
+    public class Stroke : DependencyObject
+    {
+    }
+}

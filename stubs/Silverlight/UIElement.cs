@@ -1,0 +1,160 @@
+// Stand-in for the Silverlight runtime (a host program that cannot be had here): elements, the tree, names and loading.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace System.Windows
+{
+    public struct Point
+    {
+        public Point(double x, double y) : this() { X = x; Y = y; }
+        public double X { get; set; }
+        public double Y { get; set; }
+
+        internal static Point Parse(string text)
+        {
+            double[] numbers = Geometry.Numbers(text);
+            return new Point(numbers[0], numbers[1]);
+        }
+        public override string ToString() => X + "," + Y;
+    }
+
+    public enum Visibility { Visible, Collapsed }
+
+    public class RoutedEventArgs : EventArgs
+    {
+        public object OriginalSource { get; internal set; }
+    }
+
+    public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
+
+    /// <summary>Resources keyed by x:Key or x:Name; remembers the element that owns it.</summary>
+    public class ResourceDictionary : Dictionary<object, object>
+    {
+        internal ResourceDictionary(DependencyObject owner) { Owner = owner; }
+        public ResourceDictionary() { }
+        internal DependencyObject Owner { get; private set; }
+    }
+
+    public abstract class UIElement : DependencyObject
+    {
+        public static readonly DependencyProperty OpacityProperty = DependencyProperty.Register("Opacity", typeof(double), typeof(UIElement), new PropertyMetadata(1.0));
+        public static readonly DependencyProperty VisibilityProperty = DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), null);
+        public static readonly DependencyProperty RenderTransformProperty = DependencyProperty.Register("RenderTransform", typeof(Transform), typeof(UIElement), null);
+
+        public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
+        public Visibility Visibility { get => (Visibility)GetValue(VisibilityProperty); set => SetValue(VisibilityProperty, value); }
+        public Transform RenderTransform { get => (Transform)GetValue(RenderTransformProperty); set => SetValue(RenderTransformProperty, value); }
+
+        public event MouseButtonEventHandler MouseLeftButtonDown;
+        public event MouseButtonEventHandler MouseLeftButtonUp;
+        public event MouseEventHandler MouseMove;
+        public event MouseEventHandler MouseEnter;
+        public event MouseEventHandler MouseLeave;
+        public event KeyEventHandler KeyDown;
+
+        /// <summary>The element that holds this one (panel, content owner); null at the root.</summary>
+        internal UIElement VisualParent { get; set; }
+
+        internal bool IsLoaded { get; set; }
+
+        public bool CaptureMouse()
+        {
+            PluginInput.Captured = this;
+            return true;
+        }
+
+        public void ReleaseMouseCapture()
+        {
+            if (PluginInput.Captured == this)
+                PluginInput.Captured = null;
+        }
+
+        internal void RaiseMouseLeftButtonDown(MouseButtonEventArgs e) => MouseLeftButtonDown?.Invoke(this, e);
+        internal void RaiseMouseLeftButtonUp(MouseButtonEventArgs e) => MouseLeftButtonUp?.Invoke(this, e);
+        internal void RaiseMouseMove(MouseEventArgs e) => MouseMove?.Invoke(this, e);
+        internal void RaiseMouseEnter(MouseEventArgs e) => MouseEnter?.Invoke(this, e);
+        internal void RaiseMouseLeave(MouseEventArgs e) => MouseLeave?.Invoke(this, e);
+        internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
+
+        /// <summary>Makes the element a child of this one; a child joining a loaded tree is loaded then.</summary>
+        internal void Adopt(UIElement child)
+        {
+            if (child == null)
+                return;
+            child.VisualParent = this;
+            if (IsLoaded)
+                Load(child);
+        }
+
+        /// <summary>Loads a tree: templates applied and Loaded raised, parents first.</summary>
+        internal static void Load(UIElement root)
+        {
+            foreach (DependencyObject d in Walk(root, true, false).ToList())
+                if (d is FrameworkElement element && !element.IsLoaded && (element == root || element.VisualParent != null))
+                    element.OnLoad();
+        }
+    }
+
+    public abstract class FrameworkElement : UIElement
+    {
+        public static readonly DependencyProperty WidthProperty = DependencyProperty.Register("Width", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
+        public static readonly DependencyProperty HeightProperty = DependencyProperty.Register("Height", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
+        public static readonly DependencyProperty CursorProperty = DependencyProperty.Register("Cursor", typeof(Cursor), typeof(FrameworkElement), null);
+        public static readonly DependencyProperty TagProperty = DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), null);
+        public static readonly DependencyProperty DataContextProperty = DependencyProperty.Register("DataContext", typeof(object), typeof(FrameworkElement), null);
+        private static readonly DependencyProperty ResourcesProperty = DependencyProperty.Register("Resources", typeof(ResourceDictionary), typeof(FrameworkElement), null);
+
+        public double Width { get => (double)GetValue(WidthProperty); set => SetValue(WidthProperty, NotNegative(value)); }
+        public double Height { get => (double)GetValue(HeightProperty); set => SetValue(HeightProperty, NotNegative(value)); }
+        public double ActualWidth => double.IsNaN(Width) ? 0 : Width;
+        public double ActualHeight => double.IsNaN(Height) ? 0 : Height;
+        public Cursor Cursor { get => (Cursor)GetValue(CursorProperty); set => SetValue(CursorProperty, value); }
+        public object Tag { get => GetValue(TagProperty); set => SetValue(TagProperty, value); }
+        public object DataContext { get => GetValue(DataContextProperty); set => SetValue(DataContextProperty, value); }
+        public string Name { get => (string)GetValue(NameProperty); set => SetValue(NameProperty, value); }
+        public DependencyObject Parent => VisualParent;
+
+        public ResourceDictionary Resources
+        {
+            get
+            {
+                if (ReadLocalValue(ResourcesProperty) == DependencyProperty.UnsetValue)
+                    SetValue(ResourcesProperty, new ResourceDictionary(this));
+                return (ResourceDictionary)GetValue(ResourcesProperty);
+            }
+        }
+
+        public event RoutedEventHandler Loaded;
+
+        private static double NotNegative(double value)
+        {
+            if (value < 0)
+                throw new ArgumentException("Width and Height cannot be negative.");
+            return value;
+        }
+
+        /// <summary>
+        /// Searches the name scope this element belongs to: the nearest component loaded from XAML, or the
+        /// root of a XamlReader.Load, or else the topmost ancestor.
+        /// </summary>
+        public object FindName(string name) => FindInScope(this, name);
+
+        internal static object FindInScope(DependencyObject from, string name)
+        {
+            DependencyObject scope = from;
+            while (!scope.IsNameScope && scope is UIElement element && element.VisualParent != null)
+                scope = element.VisualParent;
+            return Walk(scope, false, true).FirstOrDefault(d => name.Equals(d.ReadLocalValue(NameProperty)));
+        }
+
+        internal virtual void OnLoad()
+        {
+            IsLoaded = true;
+            Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+        }
+    }
+}
