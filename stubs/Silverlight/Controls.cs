@@ -1,8 +1,10 @@
 // Stand-in for the Silverlight runtime (a host program that cannot be had here): panels and controls.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
+using System.Windows.Media;
 
 namespace System.Windows.Controls
 {
@@ -58,8 +60,64 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty ZIndexProperty = DependencyProperty.RegisterAttached("ZIndex", typeof(int), typeof(Canvas), null);
     }
 
+    public enum Orientation { Vertical, Horizontal }
+
+    public class StackPanel : Panel
+    {
+        public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register("Orientation", typeof(Orientation), typeof(StackPanel), null);
+
+        public Orientation Orientation { get => (Orientation)GetValue(OrientationProperty); set => SetValue(OrientationProperty, value); }
+    }
+
+    public class RowDefinition : DependencyObject
+    {
+        public static readonly DependencyProperty HeightProperty = DependencyProperty.Register("Height", typeof(GridLength), typeof(RowDefinition), new PropertyMetadata(new GridLength(1, GridUnitType.Star)));
+
+        public GridLength Height { get => (GridLength)GetValue(HeightProperty); set => SetValue(HeightProperty, value); }
+    }
+
+    public class RowDefinitionCollection : Collection<RowDefinition>
+    {
+    }
+
+    public class Grid : Panel
+    {
+        public static readonly DependencyProperty RowProperty = DependencyProperty.RegisterAttached("Row", typeof(int), typeof(Grid), null);
+        private static readonly DependencyProperty RowDefinitionsProperty = DependencyProperty.Register("RowDefinitions", typeof(RowDefinitionCollection), typeof(Grid), null);
+
+        public Grid() { SetValue(RowDefinitionsProperty, new RowDefinitionCollection()); }
+
+        public RowDefinitionCollection RowDefinitions => (RowDefinitionCollection)GetValue(RowDefinitionsProperty);
+    }
+
     public class Control : FrameworkElement
     {
+        public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.Register("IsEnabled", typeof(bool), typeof(Control), new PropertyMetadata(true));
+        public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(Control), null);
+
+        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
+        public Brush Foreground { get => (Brush)GetValue(ForegroundProperty); set => SetValue(ForegroundProperty, value); }
+    }
+
+    [ContentProperty("Content")]
+    public class ContentControl : Control
+    {
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(ContentControl),
+            new PropertyMetadata((d, e) => ((UIElement)d).Adopt(e.NewValue as UIElement)));
+
+        public object Content { get => GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+    }
+
+    public class HyperlinkButton : ButtonBase
+    {
+    }
+
+    /// <summary>The toolkit's data grid (XAML assembly System.Windows.Controls.Data): the rows it is given.</summary>
+    public class DataGrid : Control
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(DataGrid), null);
+
+        public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
     }
 
     [ContentProperty("Content")]
@@ -118,6 +176,10 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Controls.Primitives
 {
+    public abstract class ButtonBase : ContentControl
+    {
+    }
+
     public abstract class Selector : Control
     {
         public event SelectionChangedEventHandler SelectionChanged;

@@ -190,3 +190,11 @@ namespace System.Windows.Ink
     {
     }
 }
+
+namespace System.Windows.Documents
+{
+    /// <summary>Stand-in: the namespace is imported by the project's files; text runs come with the parts that use them.</summary>
+    public abstract class Inline : DependencyObject
+    {
+    }
+}

@@ -24,6 +24,43 @@ namespace System.Windows
 
     public enum Visibility { Visible, Collapsed }
 
+    public enum VerticalAlignment { Top, Center, Bottom, Stretch }
+
+    public enum GridUnitType { Auto, Pixel, Star }
+
+    public struct GridLength
+    {
+        public GridLength(double value, GridUnitType type) : this() { Value = value; GridUnitType = type; }
+        public double Value { get; private set; }
+        public GridUnitType GridUnitType { get; private set; }
+
+        /// <summary>"Auto", "*", "2*" or a number of pixels.</summary>
+        internal static GridLength Parse(string text)
+        {
+            if (text == "Auto")
+                return new GridLength(1, GridUnitType.Auto);
+            if (text.EndsWith("*"))
+                return new GridLength(text.Length == 1 ? 1 : Geometry.Numbers(text)[0], GridUnitType.Star);
+            return new GridLength(Geometry.Numbers(text)[0], GridUnitType.Pixel);
+        }
+    }
+
+    public struct Thickness
+    {
+        public Thickness(double left, double top, double right, double bottom) : this() { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public double Left { get; set; }
+        public double Top { get; set; }
+        public double Right { get; set; }
+        public double Bottom { get; set; }
+
+        /// <summary>"uniform", "left,top" or "left,top,right,bottom".</summary>
+        internal static Thickness Parse(string text)
+        {
+            double[] n = Geometry.Numbers(text);
+            return n.Length == 1 ? new Thickness(n[0], n[0], n[0], n[0]) : n.Length == 2 ? new Thickness(n[0], n[1], n[0], n[1]) : new Thickness(n[0], n[1], n[2], n[3]);
+        }
+    }
+
     public class RoutedEventArgs : EventArgs
     {
         public object OriginalSource { get; internal set; }
@@ -104,8 +141,8 @@ namespace System.Windows
         public static readonly DependencyProperty WidthProperty = DependencyProperty.Register("Width", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
         public static readonly DependencyProperty HeightProperty = DependencyProperty.Register("Height", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
         public static readonly DependencyProperty CursorProperty = DependencyProperty.Register("Cursor", typeof(Cursor), typeof(FrameworkElement), null);
-        public static readonly DependencyProperty TagProperty = DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), null);
-        public static readonly DependencyProperty DataContextProperty = DependencyProperty.Register("DataContext", typeof(object), typeof(FrameworkElement), null);
+        public static readonly DependencyProperty MarginProperty = DependencyProperty.Register("Margin", typeof(Thickness), typeof(FrameworkElement), null);
+        public static readonly DependencyProperty VerticalAlignmentProperty = DependencyProperty.Register("VerticalAlignment", typeof(VerticalAlignment), typeof(FrameworkElement), new PropertyMetadata(VerticalAlignment.Stretch));
         private static readonly DependencyProperty ResourcesProperty = DependencyProperty.Register("Resources", typeof(ResourceDictionary), typeof(FrameworkElement), null);
 
         public double Width { get => (double)GetValue(WidthProperty); set => SetValue(WidthProperty, NotNegative(value)); }
@@ -113,8 +150,8 @@ namespace System.Windows
         public double ActualWidth => double.IsNaN(Width) ? 0 : Width;
         public double ActualHeight => double.IsNaN(Height) ? 0 : Height;
         public Cursor Cursor { get => (Cursor)GetValue(CursorProperty); set => SetValue(CursorProperty, value); }
-        public object Tag { get => GetValue(TagProperty); set => SetValue(TagProperty, value); }
-        public object DataContext { get => GetValue(DataContextProperty); set => SetValue(DataContextProperty, value); }
+        public Thickness Margin { get => (Thickness)GetValue(MarginProperty); set => SetValue(MarginProperty, value); }
+        public VerticalAlignment VerticalAlignment { get => (VerticalAlignment)GetValue(VerticalAlignmentProperty); set => SetValue(VerticalAlignmentProperty, value); }
         public string Name { get => (string)GetValue(NameProperty); set => SetValue(NameProperty, value); }
         public DependencyObject Parent => VisualParent;
 

@@ -559,4 +559,136 @@ namespace UI.Grid.PersonSvcProxy
             }
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [DataContractAttribute(Name="EntityType", Namespace="http://schemas.datacontract.org/2004/07/MiroVex.DataServices.DataObject" +
+        "s.Entities")]
+    public enum EntityType : int {
+        
+        [EnumMemberAttribute()]
+        Person = 0,
+        
+        [EnumMemberAttribute()]
+        Organization = 1,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [DataContractAttribute(Name="Gender", Namespace="http://schemas.datacontract.org/2004/07/MiroVex.DataServices.DataObject" +
+        "s.Entities")]
+    public enum Gender : int {
+        
+        [EnumMemberAttribute()]
+        Male = 0,
+        
+        [EnumMemberAttribute()]
+        Female = 1,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [DataContractAttribute(Name="Race", Namespace="http://schemas.datacontract.org/2004/07/MiroVex.DataServices.DataObject" +
+        "s.Entities")]
+    public enum Race : int {
+        
+        [EnumMemberAttribute()]
+        Asian = 0,
+        
+        [EnumMemberAttribute()]
+        Black = 1,
+        
+        [EnumMemberAttribute()]
+        Hispanic = 2,
+        
+        [EnumMemberAttribute()]
+        White = 3,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [DataContractAttribute(Name="NavigationMultiplicity", Namespace="http://schemas.datacontract.org/2004/07/MiroVex.DataServices.DataObject" +
+        "s.Entities")]
+    public enum NavigationMultiplicity : int {
+        
+        [EnumMemberAttribute()]
+        One = 0,
+        
+        [EnumMemberAttribute()]
+        Many = 1,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="PersonSvcProxy.IPersonService")]
+    public interface IPersonService {
+        
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IPersonService/GetPersons", ReplyAction="http://tempuri.org/IPersonService/GetPersonsResponse")]
+        System.IAsyncResult BeginGetPersons(UI.Grid.PersonSvcProxy.SearchKey key, System.AsyncCallback callback, object asyncState);
+        
+        System.Collections.Generic.List<UI.Grid.PersonSvcProxy.Person> EndGetPersons(System.IAsyncResult result);
+    }
+
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    public partial class PersonServiceClient : System.ServiceModel.ClientBase<UI.Grid.PersonSvcProxy.IPersonService>, UI.Grid.PersonSvcProxy.IPersonService {
+        
+        private BeginOperationDelegate onBeginGetPersonsDelegate;
+        
+        private EndOperationDelegate onEndGetPersonsDelegate;
+        
+        private System.Threading.SendOrPostCallback onGetPersonsCompletedDelegate;
+        
+        /// <summary>
+        /// The service's endpoint on this machine, where its stand-in listens.
+        /// </summary>
+        public PersonServiceClient() : 
+                base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress("http://localhost:8731/PersonService.svc")) {
+        }
+        
+        public event System.EventHandler<GetPersonsCompletedEventArgs> GetPersonsCompleted;
+        
+        System.IAsyncResult UI.Grid.PersonSvcProxy.IPersonService.BeginGetPersons(UI.Grid.PersonSvcProxy.SearchKey key, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginGetPersons(key, callback, asyncState);
+        }
+        
+        System.Collections.Generic.List<UI.Grid.PersonSvcProxy.Person> UI.Grid.PersonSvcProxy.IPersonService.EndGetPersons(System.IAsyncResult result) {
+            return base.Channel.EndGetPersons(result);
+        }
+        
+        private System.IAsyncResult OnBeginGetPersons(object[] inValues, System.AsyncCallback callback, object asyncState) {
+            // Opened before the call is sent, so that a CloseAsync made right after it waits for the reply.
+            if ((this.State == System.ServiceModel.CommunicationState.Created)) {
+                this.Open();
+            }
+            UI.Grid.PersonSvcProxy.SearchKey key = ((UI.Grid.PersonSvcProxy.SearchKey)(inValues[0]));
+            return ((UI.Grid.PersonSvcProxy.IPersonService)(this)).BeginGetPersons(key, callback, asyncState);
+        }
+        
+        private object[] OnEndGetPersons(System.IAsyncResult result) {
+            System.Collections.Generic.List<UI.Grid.PersonSvcProxy.Person> retVal = ((UI.Grid.PersonSvcProxy.IPersonService)(this)).EndGetPersons(result);
+            return new object[] {
+                    retVal};
+        }
+        
+        private void OnGetPersonsCompleted(object state) {
+            if ((this.GetPersonsCompleted != null)) {
+                InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
+                this.GetPersonsCompleted(this, new GetPersonsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            }
+        }
+        
+        public void GetPersonsAsync(UI.Grid.PersonSvcProxy.SearchKey key) {
+            this.GetPersonsAsync(key, null);
+        }
+        
+        public void GetPersonsAsync(UI.Grid.PersonSvcProxy.SearchKey key, object userState) {
+            if ((this.onBeginGetPersonsDelegate == null)) {
+                this.onBeginGetPersonsDelegate = new BeginOperationDelegate(this.OnBeginGetPersons);
+            }
+            if ((this.onEndGetPersonsDelegate == null)) {
+                this.onEndGetPersonsDelegate = new EndOperationDelegate(this.OnEndGetPersons);
+            }
+            if ((this.onGetPersonsCompletedDelegate == null)) {
+                this.onGetPersonsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetPersonsCompleted);
+            }
+            base.InvokeAsync(this.onBeginGetPersonsDelegate, new object[] {
+                        key}, this.onEndGetPersonsDelegate, this.onGetPersonsCompletedDelegate, userState);
+        }
+    }
 }
