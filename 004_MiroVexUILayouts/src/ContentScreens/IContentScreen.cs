@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MiroVex.UI.Layouts.Controls;
-using MiroVex.DataServices.DataObjects;
 
 namespace MiroVex.UI.Layouts.ContentScreens
 {

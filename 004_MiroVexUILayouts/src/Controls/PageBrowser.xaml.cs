@@ -7,8 +7,6 @@ namespace MiroVex.UI.Layouts.Controls {
     using System.Windows.Media;
     using System.Windows.Media.Animation;
     using MiroVex.DataServices.DataSources;
-    using MiroVex.DataServices.DataSourceServices;
-    using MiroVex.DataServices.DataSources.Controls;
     using MiroVex.UI.Layouts;
 	using MiroVex.UI.Layouts.Converters;
 	using System.Windows.Browser;

@@ -138,10 +138,10 @@ namespace MiroVex.UI.Layouts.DataAcccesses
                     // The window runs from 120 days before today up to yesterday.
                     DateTime start = DateTime.Today.Add(TimeSpan.FromDays(-120)); // 120 days
                     DateTime end = DateTime.Today.Add(TimeSpan.FromDays(-1));
-                    var originalDates = news.Select(l => l.NewsDate);
+                    var originalDates = news.Select(l => l.NewsDate).ToList();
 
-                    // Each item's date is shifted into that window. The full set of dates is
-                    // passed in along with it.
+                    // Each item's date is shifted into that window, measured against the
+                    // original dates, which are copied before any of them moves.
                     news.ForEach(date => date.NewsDate = Utils.MoveDateWithinRange(originalDates, date.NewsDate, start, end));
 
                     listOfLocalNews = news;
@@ -210,7 +210,7 @@ namespace MiroVex.UI.Layouts.DataAcccesses
                     DateTime end = DateTime.Today.Add(TimeSpan.FromDays(-1));
                     // Trade dates are stored as strings, so they are parsed to DateTime for
                     // shifting and then written back in the same culture.
-                    var originalDates = listOfLocalTrades.Select(l => ToDate(l.Date, culture));
+                    var originalDates = listOfLocalTrades.Select(l => ToDate(l.Date, culture)).ToList();
 
                     listOfLocalTrades.ForEach(date => date.Date = FromDate(Utils.MoveDateWithinRange(originalDates, ToDate(date.Date, culture), start, end), culture));
                 }

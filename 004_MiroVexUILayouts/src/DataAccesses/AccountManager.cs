@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MiroVex.DataServices.DataSources;
+using MiroVex.UI.Layouts.WS;
 
 namespace MiroVex.UI.Layouts.DataAccesses
 {

@@ -1,0 +1,4 @@
+namespace MiroVex.DataServices.DataSources
+{
+    public enum NewsTypes { Worldwide, Industry, Company, Trivial }
+}
