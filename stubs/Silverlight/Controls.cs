@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 
@@ -92,11 +93,45 @@ namespace System.Windows.Controls
 
     public class Control : FrameworkElement
     {
+        public static readonly DependencyProperty TemplateProperty = DependencyProperty.Register("Template", typeof(ControlTemplate), typeof(Control), null);
+        private static readonly DependencyProperty TemplateRootProperty = DependencyProperty.Register("TemplateRoot", typeof(FrameworkElement), typeof(Control), null);
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.Register("IsEnabled", typeof(bool), typeof(Control), new PropertyMetadata(true));
         public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(Control), null);
 
         public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
         public Brush Foreground { get => (Brush)GetValue(ForegroundProperty); set => SetValue(ForegroundProperty, value); }
+        public ControlTemplate Template { get => (ControlTemplate)GetValue(TemplateProperty); set => SetValue(TemplateProperty, value); }
+
+        /// <summary>The type whose Style in its assembly's themes/generic.xaml gives this control its defaults and template.</summary>
+        protected object DefaultStyleKey { get; set; }
+
+        /// <summary>A named part of the applied template.</summary>
+        protected DependencyObject GetTemplateChild(string childName)
+        {
+            var root = (FrameworkElement)GetValue(TemplateRootProperty);
+            return root == null ? null : FindInScope(root, childName) as DependencyObject;
+        }
+
+        /// <summary>On loading: the default style's setters fill the properties left unset, then the template is applied.</summary>
+        internal override void OnLoad()
+        {
+            if (DefaultStyleKey is Type key && Style.Default(key) is Style style)
+                style.ApplyTo(this);
+            if (Template != null && GetValue(TemplateRootProperty) == null)
+            {
+                var root = (FrameworkElement)Template.LoadContent();
+                root.IsNameScope = true;
+                SetValue(TemplateRootProperty, root);
+                Adopt(root);
+                OnApplyTemplate();
+            }
+            base.OnLoad();
+        }
+    }
+
+    public class ControlTemplate : FrameworkTemplate
+    {
+        public Type TargetType { get; set; }
     }
 
     [ContentProperty("Content")]
@@ -138,12 +173,24 @@ namespace System.Windows.Controls
         public object Content { get => GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
     }
 
-    [ContentProperty("Text")]
+    [ContentProperty("Inlines")]
     public class TextBlock : FrameworkElement
     {
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextBlock), new PropertyMetadata(""));
+        public static readonly DependencyProperty FontSizeProperty = DependencyProperty.Register("FontSize", typeof(double), typeof(TextBlock), new PropertyMetadata(11.0));
+        public static readonly DependencyProperty FontWeightProperty = DependencyProperty.Register("FontWeight", typeof(FontWeight), typeof(TextBlock), null);
+        public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(TextBlock), null);
+        public static readonly DependencyProperty TextWrappingProperty = DependencyProperty.Register("TextWrapping", typeof(TextWrapping), typeof(TextBlock), null);
+        private static readonly DependencyProperty InlinesProperty = DependencyProperty.Register("Inlines", typeof(InlineCollection), typeof(TextBlock), null);
+
+        public TextBlock() { SetValue(InlinesProperty, new InlineCollection()); }
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+        public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
+        public FontWeight FontWeight { get => (FontWeight)GetValue(FontWeightProperty); set => SetValue(FontWeightProperty, value); }
+        public Brush Foreground { get => (Brush)GetValue(ForegroundProperty); set => SetValue(ForegroundProperty, value); }
+        public TextWrapping TextWrapping { get => (TextWrapping)GetValue(TextWrappingProperty); set => SetValue(TextWrappingProperty, value); }
+        public InlineCollection Inlines => (InlineCollection)GetValue(InlinesProperty);
     }
 
     public class TextChangedEventArgs : RoutedEventArgs

@@ -69,7 +69,7 @@ namespace System.Windows
     public abstract class DependencyObject
     {
         /// <summary>x:Name lands here on any dependency object; FrameworkElement.Name reads it.</summary>
-        internal static readonly DependencyProperty NameProperty =
+        internal static readonly DependencyProperty XNameProperty =
             DependencyProperty.Register("Name", typeof(string), typeof(DependencyObject), new PropertyMetadata(""));
 
         private readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();

@@ -56,6 +56,9 @@ namespace System.Windows.Markup
             return root;
         }
 
+        /// <summary>Builds a template's content: a new tree for each use.</summary>
+        internal static object Build(XElement content) => new XamlParser(null).Build(content, null);
+
         private object Build(XElement element, object instance)
         {
             Type type = ResolveType(element.Name);
@@ -68,6 +71,12 @@ namespace System.Windows.Markup
             building.Add(instance);
             foreach (XAttribute attribute in element.Attributes())
                 ApplyAttribute(instance, attribute);
+            if (instance is FrameworkTemplate template)
+            {
+                template.Content = element.Elements().Single();
+                building.RemoveAt(building.Count - 1);
+                return instance;
+            }
             foreach (XNode node in element.Nodes())
             {
                 if (node is XElement child && child.Name.LocalName.Contains('.'))
@@ -94,16 +103,22 @@ namespace System.Windows.Markup
             if (target is ResourceDictionary resources)
                 resources[Key(source, value)] = value;
             else if (target is IList list && (property == null || !property.CanWrite || !property.PropertyType.IsInstanceOfType(value)))
-                list.Add(value);
+                list.Add(value is string text ? ConvertText(text, ItemType(list)) : value);
             else if (property != null)
                 property.SetValue(instance, Coerce(value, property.PropertyType));
             else
                 throw new XamlParseException(instance.GetType().Name + " takes no content.");
         }
 
+        private static Type ItemType(IList list) =>
+            list.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>))?.GetGenericArguments()[0] ?? typeof(object);
+
+        /// <summary>A resource's key: its x:Key or x:Name, or for a style its target type.</summary>
         private static object Key(XElement source, object value)
         {
             XAttribute key = source?.Attribute(XName.Get("Key", XamlNamespace)) ?? source?.Attribute(XName.Get("Name", XamlNamespace));
+            if (key == null && value is Style style)
+                return style.TargetType;
             if (key == null)
                 throw new XamlParseException("A resource needs x:Key or x:Name.");
             return key.Value;
@@ -117,7 +132,7 @@ namespace System.Windows.Markup
             if (attribute.Name.NamespaceName == XamlNamespace)
             {
                 if (name == "Name")
-                    ((DependencyObject)instance).SetValue(DependencyObject.NameProperty, attribute.Value);
+                    ((DependencyObject)instance).SetValue(DependencyObject.XNameProperty, attribute.Value);
                 return;
             }
             object value = Resolve(attribute.Value);
@@ -135,6 +150,11 @@ namespace System.Windows.Markup
                     ?? throw new XamlParseException("No handler " + attribute.Value + " for " + name + ".");
                 handlerEvent.AddEventHandler(instance, Delegate.CreateDelegate(handlerEvent.EventHandlerType, component, method));
                 return;
+            }
+            if (FindProperty(instance.GetType(), name)?.PropertyType == typeof(Type))
+            {
+                string[] qualified = attribute.Value.Split(':');
+                value = ResolveType(qualified.Length == 1 ? XName.Get(qualified[0], PresentationNamespaces[0]) : attribute.Parent.GetNamespaceOfPrefix(qualified[0]) + qualified[1]);
             }
             SetProperty(instance, name, value);
         }
@@ -168,10 +188,13 @@ namespace System.Windows.Markup
 
         private static void SetAttached(object instance, Type owner, string name, object value)
         {
-            var property = owner.GetField(name + "Property", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)?.GetValue(null) as DependencyProperty
-                ?? throw new XamlParseException("No property " + name + " on " + owner.Name + ".");
+            DependencyProperty property = FindDependencyProperty(owner, name);
             ((DependencyObject)instance).SetValue(property, Coerce(value, property.PropertyType));
         }
+
+        internal static DependencyProperty FindDependencyProperty(Type owner, string name) =>
+            owner.GetField(name + "Property", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)?.GetValue(null) as DependencyProperty
+                ?? throw new XamlParseException("No property " + name + " on " + owner.Name + ".");
 
         private static PropertyInfo FindProperty(Type type, string name)
         {
@@ -198,6 +221,8 @@ namespace System.Windows.Markup
         /// <summary>Turns "{StaticResource key}" into the resource, searching the elements being built, then the application.</summary>
         private object Resolve(string text)
         {
+            if (text.StartsWith("{}"))
+                return text.Substring(2);
             Match match = Regex.Match(text, @"^\{StaticResource\s+(.+?)\s*\}$");
             if (!match.Success)
                 return text;

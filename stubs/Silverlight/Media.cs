@@ -69,6 +69,38 @@ namespace System.Windows.Media
         public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
     }
 
+    public class GradientStop : DependencyObject
+    {
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(GradientStop), null);
+        public static readonly DependencyProperty OffsetProperty = DependencyProperty.Register("Offset", typeof(double), typeof(GradientStop), null);
+
+        public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
+        public double Offset { get => (double)GetValue(OffsetProperty); set => SetValue(OffsetProperty, value); }
+    }
+
+    public class GradientStopCollection : Collection<GradientStop>
+    {
+    }
+
+    [ContentProperty("GradientStops")]
+    public abstract class GradientBrush : Brush
+    {
+        public static readonly DependencyProperty GradientStopsProperty = DependencyProperty.Register("GradientStops", typeof(GradientStopCollection), typeof(GradientBrush), null);
+
+        protected GradientBrush() { GradientStops = new GradientStopCollection(); }
+
+        public GradientStopCollection GradientStops { get => (GradientStopCollection)GetValue(GradientStopsProperty); set => SetValue(GradientStopsProperty, value); }
+    }
+
+    public class LinearGradientBrush : GradientBrush
+    {
+        public static readonly DependencyProperty StartPointProperty = DependencyProperty.Register("StartPoint", typeof(Point), typeof(LinearGradientBrush), null);
+        public static readonly DependencyProperty EndPointProperty = DependencyProperty.Register("EndPoint", typeof(Point), typeof(LinearGradientBrush), new PropertyMetadata(new Point(1, 1)));
+
+        public Point StartPoint { get => (Point)GetValue(StartPointProperty); set => SetValue(StartPointProperty, value); }
+        public Point EndPoint { get => (Point)GetValue(EndPointProperty); set => SetValue(EndPointProperty, value); }
+    }
+
     public class PointCollection : Collection<Point>
     {
         /// <summary>"x,y x,y ..." as XAML writes points.</summary>
@@ -93,6 +125,19 @@ namespace System.Windows.Media
 
         public double X { get => (double)GetValue(XProperty); set => SetValue(XProperty, value); }
         public double Y { get => (double)GetValue(YProperty); set => SetValue(YProperty, value); }
+    }
+
+    public class ScaleTransform : Transform
+    {
+        public static readonly DependencyProperty ScaleXProperty = DependencyProperty.Register("ScaleX", typeof(double), typeof(ScaleTransform), new PropertyMetadata(1.0));
+        public static readonly DependencyProperty ScaleYProperty = DependencyProperty.Register("ScaleY", typeof(double), typeof(ScaleTransform), new PropertyMetadata(1.0));
+        public static readonly DependencyProperty CenterXProperty = DependencyProperty.Register("CenterX", typeof(double), typeof(ScaleTransform), null);
+        public static readonly DependencyProperty CenterYProperty = DependencyProperty.Register("CenterY", typeof(double), typeof(ScaleTransform), null);
+
+        public double ScaleX { get => (double)GetValue(ScaleXProperty); set => SetValue(ScaleXProperty, value); }
+        public double ScaleY { get => (double)GetValue(ScaleYProperty); set => SetValue(ScaleYProperty, value); }
+        public double CenterX { get => (double)GetValue(CenterXProperty); set => SetValue(CenterXProperty, value); }
+        public double CenterY { get => (double)GetValue(CenterYProperty); set => SetValue(CenterYProperty, value); }
     }
 
     public enum Stretch { None, Fill, Uniform, UniformToFill }
@@ -193,8 +238,21 @@ namespace System.Windows.Ink
 
 namespace System.Windows.Documents
 {
-    /// <summary>Stand-in: the namespace is imported by the project's files; text runs come with the parts that use them.</summary>
     public abstract class Inline : DependencyObject
     {
+        /// <summary>Text in a TextBlock's content becomes a run.</summary>
+        internal static Inline Parse(string text) => new Run { Text = text };
+    }
+
+    public class InlineCollection : Collection<Inline>
+    {
+    }
+
+    [ContentProperty("Text")]
+    public class Run : Inline
+    {
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(Run), new PropertyMetadata(""));
+
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
     }
 }

@@ -19,6 +19,35 @@ namespace System.Windows.Shapes
 
     public class Rectangle : Shape
     {
+        public static readonly DependencyProperty RadiusXProperty = DependencyProperty.Register("RadiusX", typeof(double), typeof(Rectangle), null);
+        public static readonly DependencyProperty RadiusYProperty = DependencyProperty.Register("RadiusY", typeof(double), typeof(Rectangle), null);
+
+        public double RadiusX { get => (double)GetValue(RadiusXProperty); set => SetValue(RadiusXProperty, value); }
+        public double RadiusY { get => (double)GetValue(RadiusYProperty); set => SetValue(RadiusYProperty, value); }
+    }
+
+    public class Ellipse : Shape
+    {
+    }
+
+    public class Line : Shape
+    {
+        public static readonly DependencyProperty X1Property = DependencyProperty.Register("X1", typeof(double), typeof(Line), null);
+        public static readonly DependencyProperty Y1Property = DependencyProperty.Register("Y1", typeof(double), typeof(Line), null);
+        public static readonly DependencyProperty X2Property = DependencyProperty.Register("X2", typeof(double), typeof(Line), null);
+        public static readonly DependencyProperty Y2Property = DependencyProperty.Register("Y2", typeof(double), typeof(Line), null);
+
+        public double X1 { get => (double)GetValue(X1Property); set => SetValue(X1Property, value); }
+        public double Y1 { get => (double)GetValue(Y1Property); set => SetValue(Y1Property, value); }
+        public double X2 { get => (double)GetValue(X2Property); set => SetValue(X2Property, value); }
+        public double Y2 { get => (double)GetValue(Y2Property); set => SetValue(Y2Property, value); }
+    }
+
+    public class Polygon : Shape
+    {
+        public static readonly DependencyProperty PointsProperty = DependencyProperty.Register("Points", typeof(PointCollection), typeof(Polygon), null);
+
+        public PointCollection Points { get => (PointCollection)GetValue(PointsProperty); set => SetValue(PointsProperty, value); }
     }
 
     public class Path : Shape

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Markup;
 using System.Windows.Media;
 
 namespace System.Windows
@@ -23,6 +24,17 @@ namespace System.Windows
     }
 
     public enum Visibility { Visible, Collapsed }
+
+    public enum TextWrapping { NoWrap, Wrap }
+
+    public struct FontWeight
+    {
+        private string name;
+
+        internal static FontWeight Parse(string text) => new FontWeight { name = text };
+
+        public override string ToString() => name;
+    }
 
     public enum VerticalAlignment { Top, Center, Bottom, Stretch }
 
@@ -74,6 +86,63 @@ namespace System.Windows
         internal ResourceDictionary(DependencyObject owner) { Owner = owner; }
         public ResourceDictionary() { }
         internal DependencyObject Owner { get; private set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class TemplatePartAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public Type Type { get; set; }
+    }
+
+    /// <summary>The XAML of a template, built anew for each control that uses it.</summary>
+    public abstract class FrameworkTemplate : DependencyObject
+    {
+        internal System.Xml.Linq.XElement Content { get; set; }
+
+        internal DependencyObject LoadContent() => (DependencyObject)XamlParser.Build(Content);
+    }
+
+    [ContentProperty("Value")]
+    public sealed class Setter : DependencyObject
+    {
+        /// <summary>The name of the target type's property.</summary>
+        public string Property { get; set; }
+        public object Value { get; set; }
+    }
+
+    [ContentProperty("Setters")]
+    public class Style : DependencyObject
+    {
+        private static readonly Dictionary<System.Reflection.Assembly, ResourceDictionary> themes = new Dictionary<System.Reflection.Assembly, ResourceDictionary>();
+
+        public Type TargetType { get; set; }
+        public List<Setter> Setters { get; } = new List<Setter>();
+
+        /// <summary>The Style for the type in its assembly's themes/generic.xaml, if there is one.</summary>
+        internal static Style Default(Type key)
+        {
+            ResourceDictionary theme;
+            if (!themes.TryGetValue(key.Assembly, out theme))
+            {
+                using (var stream = key.Assembly.GetManifestResourceStream("themes/generic.xaml"))
+                    theme = stream == null ? new ResourceDictionary() : (ResourceDictionary)XamlParser.Load(new System.IO.StreamReader(stream).ReadToEnd(), null);
+                themes[key.Assembly] = theme;
+            }
+            object style;
+            return theme.TryGetValue(key, out style) ? (Style)style : null;
+        }
+
+        /// <summary>Sets each setter's property where the element has no local value.</summary>
+        internal void ApplyTo(DependencyObject element)
+        {
+            foreach (Setter setter in Setters)
+            {
+                DependencyProperty property = XamlParser.FindDependencyProperty(element.GetType(), setter.Property);
+                if (element.ReadLocalValue(property) == DependencyProperty.UnsetValue)
+                    element.SetValue(property, setter.Value is string text ? XamlParser.ConvertText(text, property.PropertyType) : setter.Value);
+            }
+        }
     }
 
     public abstract class UIElement : DependencyObject
@@ -130,7 +199,7 @@ namespace System.Windows
         /// <summary>Loads a tree: templates applied and Loaded raised, parents first.</summary>
         internal static void Load(UIElement root)
         {
-            foreach (DependencyObject d in Walk(root, true, false).ToList())
+            foreach (DependencyObject d in Walk(root, true, false))
                 if (d is FrameworkElement element && !element.IsLoaded && (element == root || element.VisualParent != null))
                     element.OnLoad();
         }
@@ -138,6 +207,7 @@ namespace System.Windows
 
     public abstract class FrameworkElement : UIElement
     {
+        public static readonly DependencyProperty NameProperty = XNameProperty;
         public static readonly DependencyProperty WidthProperty = DependencyProperty.Register("Width", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
         public static readonly DependencyProperty HeightProperty = DependencyProperty.Register("Height", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
         public static readonly DependencyProperty CursorProperty = DependencyProperty.Register("Cursor", typeof(Cursor), typeof(FrameworkElement), null);
@@ -185,7 +255,11 @@ namespace System.Windows
             DependencyObject scope = from;
             while (!scope.IsNameScope && scope is UIElement element && element.VisualParent != null)
                 scope = element.VisualParent;
-            return Walk(scope, false, true).FirstOrDefault(d => name.Equals(d.ReadLocalValue(NameProperty)));
+            return Walk(scope, false, true).FirstOrDefault(d => name.Equals(d.ReadLocalValue(XNameProperty)));
+        }
+
+        public virtual void OnApplyTemplate()
+        {
         }
 
         internal virtual void OnLoad()

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using MiroVex.DataServices.DataSources;
+using MiroVex.UI.Layouts.WS;
 
 namespace MiroVex.UI.Layouts.Controls
 {
