@@ -97,10 +97,21 @@ namespace System.Windows.Controls
         private static readonly DependencyProperty TemplateRootProperty = DependencyProperty.Register("TemplateRoot", typeof(FrameworkElement), typeof(Control), null);
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.Register("IsEnabled", typeof(bool), typeof(Control), new PropertyMetadata(true));
         public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(Control), null);
+        public static readonly DependencyProperty IsTabStopProperty = DependencyProperty.Register("IsTabStop", typeof(bool), typeof(Control), new PropertyMetadata(true));
 
         public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
         public Brush Foreground { get => (Brush)GetValue(ForegroundProperty); set => SetValue(ForegroundProperty, value); }
         public ControlTemplate Template { get => (ControlTemplate)GetValue(TemplateProperty); set => SetValue(TemplateProperty, value); }
+        public bool IsTabStop { get => (bool)GetValue(IsTabStopProperty); set => SetValue(IsTabStopProperty, value); }
+
+        /// <summary>Succeeds on an enabled tab stop, which then gets GotFocus.</summary>
+        public bool Focus()
+        {
+            if (!IsEnabled || !IsTabStop)
+                return false;
+            RaiseGotFocus();
+            return true;
+        }
 
         /// <summary>The type whose Style in its assembly's themes/generic.xaml gives this control its defaults and template.</summary>
         protected object DefaultStyleKey { get; set; }

@@ -74,6 +74,13 @@ namespace System.Windows
 
         private readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();
 
+        /// <summary>The element whose resources hold this object; a storyboard finds its targets from there.</summary>
+        internal DependencyObject ResourceOwner { get; set; }
+
+        private static readonly System.Windows.Threading.Dispatcher dispatcher = new System.Windows.Threading.Dispatcher();
+
+        public System.Windows.Threading.Dispatcher Dispatcher => dispatcher;
+
         /// <summary>Set on the root of a LoadComponent or XamlReader.Load: FindName searches from here.</summary>
         internal bool IsNameScope { get; set; }
 
@@ -153,5 +160,14 @@ namespace System.Windows
                 foreach (object item in items)
                     Collect(item, found, resources);
         }
+    }
+}
+
+namespace System.Windows.Threading
+{
+    /// <summary>The plug-in's one UI thread: a call put on it runs at once.</summary>
+    public class Dispatcher
+    {
+        public void BeginInvoke(Delegate d, params object[] args) => d.DynamicInvoke(args);
     }
 }

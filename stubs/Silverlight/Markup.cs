@@ -238,6 +238,9 @@ namespace System.Windows.Markup
             throw new XamlParseException("No resource " + key + ".");
         }
 
+        /// <summary>A presentation type by its name, as a property path names it.</summary>
+        internal static Type ResolveType(string name) => new XamlParser(null).ResolveType(XName.Get(name, PresentationNamespaces[0]));
+
         private Type ResolveType(XName name)
         {
             string ns = name.NamespaceName;

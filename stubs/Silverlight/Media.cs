@@ -222,9 +222,117 @@ namespace System.Windows.Media
 
 namespace System.Windows.Media.Animation
 {
-    /// <summary>Stand-in: imported by the project's files; animation comes with the parts that run storyboards.</summary>
-    public class Storyboard : DependencyObject
+    public struct Duration
     {
+        public Duration(TimeSpan timeSpan) : this() { TimeSpan = timeSpan; }
+        public TimeSpan TimeSpan { get; private set; }
+
+        internal static Duration Parse(string text) => new Duration(TimeSpan.Parse(text, CultureInfo.InvariantCulture));
+    }
+
+    public struct KeyTime
+    {
+        public TimeSpan TimeSpan { get; private set; }
+
+        internal static KeyTime Parse(string text) => new KeyTime { TimeSpan = TimeSpan.Parse(text, CultureInfo.InvariantCulture) };
+    }
+
+    public abstract class Timeline : DependencyObject
+    {
+        public static readonly DependencyProperty DurationProperty = DependencyProperty.Register("Duration", typeof(Duration), typeof(Timeline), null);
+        public static readonly DependencyProperty BeginTimeProperty = DependencyProperty.Register("BeginTime", typeof(TimeSpan?), typeof(Timeline), null);
+
+        public Duration Duration { get => (Duration)GetValue(DurationProperty); set => SetValue(DurationProperty, value); }
+        public TimeSpan? BeginTime { get => (TimeSpan?)GetValue(BeginTimeProperty); set => SetValue(BeginTimeProperty, value); }
+
+        public event EventHandler Completed;
+
+        internal void OnCompleted() => Completed?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>The value the animation ends on.</summary>
+        internal virtual double? EndValue => null;
+    }
+
+    public class DoubleAnimation : Timeline
+    {
+        public static readonly DependencyProperty FromProperty = DependencyProperty.Register("From", typeof(double?), typeof(DoubleAnimation), null);
+        public static readonly DependencyProperty ToProperty = DependencyProperty.Register("To", typeof(double?), typeof(DoubleAnimation), null);
+
+        public double? From { get => (double?)GetValue(FromProperty); set => SetValue(FromProperty, value); }
+        public double? To { get => (double?)GetValue(ToProperty); set => SetValue(ToProperty, value); }
+
+        internal override double? EndValue => To;
+    }
+
+    public abstract class DoubleKeyFrame : DependencyObject
+    {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(double), typeof(DoubleKeyFrame), null);
+        public static readonly DependencyProperty KeyTimeProperty = DependencyProperty.Register("KeyTime", typeof(KeyTime), typeof(DoubleKeyFrame), null);
+
+        public double Value { get => (double)GetValue(ValueProperty); set => SetValue(ValueProperty, value); }
+        public KeyTime KeyTime { get => (KeyTime)GetValue(KeyTimeProperty); set => SetValue(KeyTimeProperty, value); }
+    }
+
+    public class SplineDoubleKeyFrame : DoubleKeyFrame
+    {
+    }
+
+    public class DoubleKeyFrameCollection : Collection<DoubleKeyFrame>
+    {
+    }
+
+    [ContentProperty("KeyFrames")]
+    public class DoubleAnimationUsingKeyFrames : Timeline
+    {
+        private static readonly DependencyProperty KeyFramesProperty = DependencyProperty.Register("KeyFrames", typeof(DoubleKeyFrameCollection), typeof(DoubleAnimationUsingKeyFrames), null);
+
+        public DoubleAnimationUsingKeyFrames() { SetValue(KeyFramesProperty, new DoubleKeyFrameCollection()); }
+
+        public DoubleKeyFrameCollection KeyFrames => (DoubleKeyFrameCollection)GetValue(KeyFramesProperty);
+
+        internal override double? EndValue => KeyFrames.Count == 0 ? (double?)null : KeyFrames.OrderBy(k => k.KeyTime.TimeSpan).Last().Value;
+    }
+
+    public class TimelineCollection : Collection<Timeline>
+    {
+    }
+
+    /// <summary>
+    /// Runs its animations with no clock: Begin resolves each child's target in the name scope of the
+    /// storyboard's owner, sets the target property to the end value and raises Completed.
+    /// </summary>
+    [ContentProperty("Children")]
+    public class Storyboard : Timeline
+    {
+        public static readonly DependencyProperty TargetNameProperty = DependencyProperty.RegisterAttached("TargetName", typeof(string), typeof(Storyboard), null);
+        public static readonly DependencyProperty TargetPropertyProperty = DependencyProperty.RegisterAttached("TargetProperty", typeof(string), typeof(Storyboard), null);
+        private static readonly DependencyProperty ChildrenProperty = DependencyProperty.Register("Children", typeof(TimelineCollection), typeof(Storyboard), null);
+
+        public Storyboard() { SetValue(ChildrenProperty, new TimelineCollection()); }
+
+        public TimelineCollection Children => (TimelineCollection)GetValue(ChildrenProperty);
+
+        public void Begin()
+        {
+            foreach (Timeline child in Children)
+            {
+                double? value = child.EndValue;
+                var target = FrameworkElement.FindInScope(ResourceOwner ?? this, (string)child.GetValue(TargetNameProperty)) as DependencyObject
+                    ?? throw new InvalidOperationException("No target " + child.GetValue(TargetNameProperty) + ".");
+                if (value.HasValue)
+                    target.SetValue(TargetProperty(target, (string)child.GetValue(TargetPropertyProperty)), value.Value);
+                child.OnCompleted();
+            }
+            OnCompleted();
+        }
+
+        /// <summary>"Opacity", "(ScaleX)" or "(Canvas.Left)".</summary>
+        private static DependencyProperty TargetProperty(DependencyObject target, string path)
+        {
+            string[] parts = path.Trim('(', ')').Split('.');
+            Type owner = parts.Length == 1 ? target.GetType() : XamlParser.ResolveType(parts[0]);
+            return XamlParser.FindDependencyProperty(owner, parts[parts.Length - 1]);
+        }
     }
 }
 

@@ -86,6 +86,20 @@ namespace System.Windows
         internal ResourceDictionary(DependencyObject owner) { Owner = owner; }
         public ResourceDictionary() { }
         internal DependencyObject Owner { get; private set; }
+
+        public new object this[object key] { get => base[key]; set { base[key] = value; Own(value); } }
+
+        public new void Add(object key, object value)
+        {
+            base.Add(key, value);
+            Own(value);
+        }
+
+        private void Own(object value)
+        {
+            if (value is DependencyObject resource)
+                resource.ResourceOwner = Owner;
+        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -150,10 +164,12 @@ namespace System.Windows
         public static readonly DependencyProperty OpacityProperty = DependencyProperty.Register("Opacity", typeof(double), typeof(UIElement), new PropertyMetadata(1.0));
         public static readonly DependencyProperty VisibilityProperty = DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), null);
         public static readonly DependencyProperty RenderTransformProperty = DependencyProperty.Register("RenderTransform", typeof(Transform), typeof(UIElement), null);
+        public static readonly DependencyProperty IsHitTestVisibleProperty = DependencyProperty.Register("IsHitTestVisible", typeof(bool), typeof(UIElement), new PropertyMetadata(true));
 
         public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
         public Visibility Visibility { get => (Visibility)GetValue(VisibilityProperty); set => SetValue(VisibilityProperty, value); }
         public Transform RenderTransform { get => (Transform)GetValue(RenderTransformProperty); set => SetValue(RenderTransformProperty, value); }
+        public bool IsHitTestVisible { get => (bool)GetValue(IsHitTestVisibleProperty); set => SetValue(IsHitTestVisibleProperty, value); }
 
         public event MouseButtonEventHandler MouseLeftButtonDown;
         public event MouseButtonEventHandler MouseLeftButtonUp;
@@ -161,6 +177,7 @@ namespace System.Windows
         public event MouseEventHandler MouseEnter;
         public event MouseEventHandler MouseLeave;
         public event KeyEventHandler KeyDown;
+        public event RoutedEventHandler GotFocus;
 
         /// <summary>The element that holds this one (panel, content owner); null at the root.</summary>
         internal UIElement VisualParent { get; set; }
@@ -185,6 +202,7 @@ namespace System.Windows
         internal void RaiseMouseEnter(MouseEventArgs e) => MouseEnter?.Invoke(this, e);
         internal void RaiseMouseLeave(MouseEventArgs e) => MouseLeave?.Invoke(this, e);
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
+        internal void RaiseGotFocus() => GotFocus?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 
         /// <summary>Makes the element a child of this one; a child joining a loaded tree is loaded then.</summary>
         internal void Adopt(UIElement child)

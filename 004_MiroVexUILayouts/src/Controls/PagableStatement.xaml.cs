@@ -6,6 +6,7 @@ namespace MiroVex.UI.Layouts.Controls {
     using System.Windows.Input;
     using System.Windows.Media.Animation;
     using MiroVex.DataServices.DataSources;
+    using MiroVex.UI.Layouts.WS;
     using MiroVex.UI.Layouts.Converters;
 
 

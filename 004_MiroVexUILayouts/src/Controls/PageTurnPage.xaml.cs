@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MiroVex.DataServices.DataSources;
+using MiroVex.UI.Layouts.WS;
 using MiroVex.UI.Layouts.DataAccesses;
 namespace MiroVex.UI.Layouts.Controls {
 	public partial class PageTurnPage:UserControl {
