@@ -23,6 +23,7 @@ namespace System.Windows
         public Application()
         {
             Current = this;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext());
             Resources = new ResourceDictionary();
         }
 

@@ -154,6 +154,10 @@ namespace System.Windows.Controls
         public object Content { get => GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
     }
 
+    public class Slider : RangeBase
+    {
+    }
+
     public class HyperlinkButton : ButtonBase
     {
     }
@@ -234,6 +238,21 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Controls.Primitives
 {
+    public abstract class RangeBase : Control
+    {
+        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(double), typeof(RangeBase), null);
+        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(double), typeof(RangeBase), new PropertyMetadata(1.0));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(double), typeof(RangeBase),
+            new PropertyMetadata((d, e) => ((RangeBase)d).ValueChanged?.Invoke(d, new RoutedPropertyChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue) { OriginalSource = d })));
+
+        public double Minimum { get => (double)GetValue(MinimumProperty); set => SetValue(MinimumProperty, value); }
+        public double Maximum { get => (double)GetValue(MaximumProperty); set => SetValue(MaximumProperty, value); }
+        public double Value { get => (double)GetValue(ValueProperty); set => SetValue(ValueProperty, value); }
+
+        /// <summary>Raised when Value takes a different value.</summary>
+        public event RoutedPropertyChangedEventHandler<double> ValueChanged;
+    }
+
     public abstract class ButtonBase : ContentControl
     {
     }

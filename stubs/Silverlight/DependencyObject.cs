@@ -170,4 +170,12 @@ namespace System.Windows.Threading
     {
         public void BeginInvoke(Delegate d, params object[] args) => d.DynamicInvoke(args);
     }
+
+    /// <summary>The UI thread's context, which the application installs: work posted to it runs at once, as Dispatcher does.</summary>
+    public class DispatcherSynchronizationContext : System.Threading.SynchronizationContext
+    {
+        public override void Post(System.Threading.SendOrPostCallback d, object state) => d(state);
+
+        public override void Send(System.Threading.SendOrPostCallback d, object state) => d(state);
+    }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Silverlight runtime (a host program that cannot be had here): mouse and keyboard input.
 using System;
 using System.Windows.Controls;
-using System.Windows.Media;
 
 namespace System.Windows.Input
 {
@@ -31,18 +30,8 @@ namespace System.Windows.Input
         /// <summary>The host point for null; else the point less the element's offset (Canvas.Left/Top and translations up the tree).</summary>
         public Point GetPosition(UIElement relativeTo)
         {
-            double x = hostPoint.X, y = hostPoint.Y;
-            for (UIElement element = relativeTo; element != null; element = element.VisualParent)
-            {
-                x -= (double)element.GetValue(Canvas.LeftProperty);
-                y -= (double)element.GetValue(Canvas.TopProperty);
-                if (element.RenderTransform is TranslateTransform translate)
-                {
-                    x -= translate.X;
-                    y -= translate.Y;
-                }
-            }
-            return new Point(x, y);
+            Point offset = relativeTo == null ? new Point() : relativeTo.HostOffset();
+            return new Point(hostPoint.X - offset.X, hostPoint.Y - offset.Y);
         }
     }
 

@@ -101,6 +101,42 @@ namespace System.Windows.Media
         public Point EndPoint { get => (Point)GetValue(EndPointProperty); set => SetValue(EndPointProperty, value); }
     }
 
+    public class RadialGradientBrush : GradientBrush
+    {
+    }
+
+    public class DoubleCollection : Collection<double>
+    {
+    }
+
+    public enum PenLineCap { Flat, Square, Round, Triangle }
+
+    public enum SweepDirection { Counterclockwise, Clockwise }
+
+    public static class VisualTreeHelper
+    {
+        /// <summary>
+        /// The elements of the subtree under the host point, topmost first: a path by its geometry, a
+        /// rectangle, ellipse or sized canvas by its bounds.
+        /// </summary>
+        public static IEnumerable<UIElement> FindElementsInHostCoordinates(Point intersectingPoint, UIElement subtree)
+        {
+            var hits = new List<UIElement>();
+            foreach (DependencyObject d in DependencyObject.Walk(subtree, true, false))
+            {
+                if (!(d is FrameworkElement element) || element.Visibility != Visibility.Visible || !element.IsHitTestVisible)
+                    continue;
+                Point offset = element.HostOffset();
+                var local = new Point(intersectingPoint.X - offset.X, intersectingPoint.Y - offset.Y);
+                if (element is System.Windows.Shapes.Shape shape ? shape.Contains(local)
+                    : element is System.Windows.Controls.Canvas && local.X >= 0 && local.Y >= 0 && local.X <= element.ActualWidth && local.Y <= element.ActualHeight)
+                    hits.Add(element);
+            }
+            hits.Reverse();
+            return hits;
+        }
+    }
+
     public class PointCollection : Collection<Point>
     {
         /// <summary>"x,y x,y ..." as XAML writes points.</summary>
@@ -146,6 +182,21 @@ namespace System.Windows.Media
     {
         internal static double[] Numbers(string text) =>
             Regex.Matches(text, @"-?(\d+\.?\d*|\.\d+)([eE]-?\d+)?").Cast<Match>().Select(m => double.Parse(m.Value, CultureInfo.InvariantCulture)).ToArray();
+
+        /// <summary>Whether the point lies inside a figure, its arcs followed point by point.</summary>
+        internal bool Contains(Point point)
+        {
+            bool inside = false;
+            foreach (PathFigure figure in this is PathGeometry path ? path.Figures : new PathFigureCollection())
+            {
+                List<Point> outline = figure.Outline();
+                for (int i = 0, j = outline.Count - 1; i < outline.Count; j = i++)
+                    if ((outline[i].Y > point.Y) != (outline[j].Y > point.Y)
+                        && point.X < (outline[j].X - outline[i].X) * (point.Y - outline[i].Y) / (outline[j].Y - outline[i].Y) + outline[i].X)
+                        inside = !inside;
+            }
+            return inside;
+        }
 
         /// <summary>Path data: figures of M (move), L (line) and Z (close).</summary>
         internal static Geometry Parse(string text)
@@ -206,10 +257,20 @@ namespace System.Windows.Media
         public PathSegmentCollection Segments { get => (PathSegmentCollection)GetValue(SegmentsProperty); set => SetValue(SegmentsProperty, value); }
         public Point StartPoint { get => (Point)GetValue(StartPointProperty); set => SetValue(StartPointProperty, value); }
         public bool IsClosed { get => (bool)GetValue(IsClosedProperty); set => SetValue(IsClosedProperty, value); }
+
+        /// <summary>The figure's corners, with each arc laid out as points along it.</summary>
+        internal List<Point> Outline()
+        {
+            var outline = new List<Point> { StartPoint };
+            foreach (PathSegment segment in Segments)
+                segment.AddTo(outline);
+            return outline;
+        }
     }
 
     public abstract class PathSegment : DependencyObject
     {
+        internal abstract void AddTo(List<Point> outline);
     }
 
     public class LineSegment : PathSegment
@@ -217,6 +278,47 @@ namespace System.Windows.Media
         public static readonly DependencyProperty PointProperty = DependencyProperty.Register("Point", typeof(Point), typeof(LineSegment), null);
 
         public Point Point { get => (Point)GetValue(PointProperty); set => SetValue(PointProperty, value); }
+
+        internal override void AddTo(List<Point> outline) => outline.Add(Point);
+    }
+
+    public class ArcSegment : PathSegment
+    {
+        public static readonly DependencyProperty PointProperty = DependencyProperty.Register("Point", typeof(Point), typeof(ArcSegment), null);
+        public static readonly DependencyProperty SizeProperty = DependencyProperty.Register("Size", typeof(Size), typeof(ArcSegment), null);
+        public static readonly DependencyProperty RotationAngleProperty = DependencyProperty.Register("RotationAngle", typeof(double), typeof(ArcSegment), null);
+        public static readonly DependencyProperty IsLargeArcProperty = DependencyProperty.Register("IsLargeArc", typeof(bool), typeof(ArcSegment), null);
+        public static readonly DependencyProperty SweepDirectionProperty = DependencyProperty.Register("SweepDirection", typeof(SweepDirection), typeof(ArcSegment), null);
+
+        public Point Point { get => (Point)GetValue(PointProperty); set => SetValue(PointProperty, value); }
+        public Size Size { get => (Size)GetValue(SizeProperty); set => SetValue(SizeProperty, value); }
+        public double RotationAngle { get => (double)GetValue(RotationAngleProperty); set => SetValue(RotationAngleProperty, value); }
+        public bool IsLargeArc { get => (bool)GetValue(IsLargeArcProperty); set => SetValue(IsLargeArcProperty, value); }
+        public SweepDirection SweepDirection { get => (SweepDirection)GetValue(SweepDirectionProperty); set => SetValue(SweepDirectionProperty, value); }
+
+        /// <summary>A circular arc (the width of Size as its radius) from the outline's last point to Point.</summary>
+        internal override void AddTo(List<Point> outline)
+        {
+            Point from = outline[outline.Count - 1];
+            double r = Size.Width;
+            double hx = (from.X - Point.X) / 2, hy = (from.Y - Point.Y) / 2;
+            double half = hx * hx + hy * hy;
+            if (half == 0 || r == 0)
+            {
+                outline.Add(Point);
+                return;
+            }
+            r = Math.Max(r, Math.Sqrt(half));
+            bool clockwise = SweepDirection == SweepDirection.Clockwise;
+            double coef = (IsLargeArc == clockwise ? -1 : 1) * Math.Sqrt(Math.Max(0, (r * r - half) / half));
+            double cx = coef * hy + (from.X + Point.X) / 2, cy = -coef * hx + (from.Y + Point.Y) / 2;
+            double start = Math.Atan2(from.Y - cy, from.X - cx);
+            double sweep = Math.Atan2(Point.Y - cy, Point.X - cx) - start;
+            if (clockwise && sweep < 0) sweep += 2 * Math.PI;
+            if (!clockwise && sweep > 0) sweep -= 2 * Math.PI;
+            for (int i = 1; i <= 32; i++)
+                outline.Add(new Point(cx + r * Math.Cos(start + sweep * i / 32), cy + r * Math.Sin(start + sweep * i / 32)));
+        }
     }
 }
 

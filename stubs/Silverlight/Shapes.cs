@@ -10,12 +10,19 @@ namespace System.Windows.Shapes
         public static readonly DependencyProperty StrokeProperty = DependencyProperty.Register("Stroke", typeof(Brush), typeof(Shape), null);
         public static readonly DependencyProperty StrokeThicknessProperty = DependencyProperty.Register("StrokeThickness", typeof(double), typeof(Shape), new PropertyMetadata(1.0));
         public static readonly DependencyProperty StretchProperty = DependencyProperty.Register("Stretch", typeof(Stretch), typeof(Shape), null);
+        public static readonly DependencyProperty StrokeDashArrayProperty = DependencyProperty.Register("StrokeDashArray", typeof(DoubleCollection), typeof(Shape), null);
+        public static readonly DependencyProperty StrokeDashCapProperty = DependencyProperty.Register("StrokeDashCap", typeof(PenLineCap), typeof(Shape), null);
 
         public Brush Fill { get => (Brush)GetValue(FillProperty); set => SetValue(FillProperty, value); }
         public Brush Stroke { get => (Brush)GetValue(StrokeProperty); set => SetValue(StrokeProperty, value); }
         public double StrokeThickness { get => (double)GetValue(StrokeThicknessProperty); set => SetValue(StrokeThicknessProperty, value); }
         public Stretch Stretch { get => (Stretch)GetValue(StretchProperty); set => SetValue(StretchProperty, value); }
-    }
+        public DoubleCollection StrokeDashArray { get => (DoubleCollection)GetValue(StrokeDashArrayProperty); set => SetValue(StrokeDashArrayProperty, value); }
+        public PenLineCap StrokeDashCap { get => (PenLineCap)GetValue(StrokeDashCapProperty); set => SetValue(StrokeDashCapProperty, value); }
+
+        /// <summary>Whether a point in the shape's own coordinates lies on it, for hit testing.</summary>
+        internal virtual bool Contains(Point point) =>
+            point.X >= 0 && point.Y >= 0 && point.X <= ActualWidth && point.Y <= ActualHeight;    }
 
     public class Rectangle : Shape
     {
@@ -28,6 +35,14 @@ namespace System.Windows.Shapes
 
     public class Ellipse : Shape
     {
+        internal override bool Contains(Point point)
+        {
+            double rx = ActualWidth / 2, ry = ActualHeight / 2;
+            if (rx == 0 || ry == 0)
+                return false;
+            double dx = (point.X - rx) / rx, dy = (point.Y - ry) / ry;
+            return dx * dx + dy * dy <= 1;
+        }
     }
 
     public class Line : Shape
@@ -55,5 +70,7 @@ namespace System.Windows.Shapes
         public static readonly DependencyProperty DataProperty = DependencyProperty.Register("Data", typeof(Geometry), typeof(Path), null);
 
         public Geometry Data { get => (Geometry)GetValue(DataProperty); set => SetValue(DataProperty, value); }
+
+        internal override bool Contains(Point point) => Data != null && Data.Contains(point);
     }
 }

@@ -25,6 +25,22 @@ namespace System.Windows
 
     public enum Visibility { Visible, Collapsed }
 
+    public struct Size
+    {
+        public Size(double width, double height) : this() { Width = width; Height = height; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+
+    public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
+    {
+        public RoutedPropertyChangedEventArgs(T oldValue, T newValue) { OldValue = oldValue; NewValue = newValue; }
+        public T OldValue { get; private set; }
+        public T NewValue { get; private set; }
+    }
+
+    public delegate void RoutedPropertyChangedEventHandler<T>(object sender, RoutedPropertyChangedEventArgs<T> e);
+
     public enum TextWrapping { NoWrap, Wrap }
 
     public struct FontWeight
@@ -203,6 +219,23 @@ namespace System.Windows
         internal void RaiseMouseLeave(MouseEventArgs e) => MouseLeave?.Invoke(this, e);
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
         internal void RaiseGotFocus() => GotFocus?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+
+        /// <summary>Where the element sits in host coordinates: Canvas.Left/Top and translations of it and its ancestors.</summary>
+        internal Point HostOffset()
+        {
+            double x = 0, y = 0;
+            for (UIElement element = this; element != null; element = element.VisualParent)
+            {
+                x += (double)element.GetValue(Canvas.LeftProperty);
+                y += (double)element.GetValue(Canvas.TopProperty);
+                if (element.RenderTransform is TranslateTransform translate)
+                {
+                    x += translate.X;
+                    y += translate.Y;
+                }
+            }
+            return new Point(x, y);
+        }
 
         /// <summary>Makes the element a child of this one; a child joining a loaded tree is loaded then.</summary>
         internal void Adopt(UIElement child)
