@@ -227,6 +227,17 @@ namespace System.Windows.Media
         }
     }
 
+    public class EllipseGeometry : Geometry
+    {
+        public static readonly DependencyProperty CenterProperty = DependencyProperty.Register("Center", typeof(Point), typeof(EllipseGeometry), null);
+        public static readonly DependencyProperty RadiusXProperty = DependencyProperty.Register("RadiusX", typeof(double), typeof(EllipseGeometry), null);
+        public static readonly DependencyProperty RadiusYProperty = DependencyProperty.Register("RadiusY", typeof(double), typeof(EllipseGeometry), null);
+
+        public Point Center { get => (Point)GetValue(CenterProperty); set => SetValue(CenterProperty, value); }
+        public double RadiusX { get => (double)GetValue(RadiusXProperty); set => SetValue(RadiusXProperty, value); }
+        public double RadiusY { get => (double)GetValue(RadiusYProperty); set => SetValue(RadiusYProperty, value); }
+    }
+
     public class PathFigureCollection : Collection<PathFigure>
     {
     }
