@@ -158,6 +158,10 @@ namespace System.Windows.Controls
     {
     }
 
+    public class Image : FrameworkElement
+    {
+    }
+
     public class HyperlinkButton : ButtonBase
     {
     }

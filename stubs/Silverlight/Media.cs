@@ -163,6 +163,31 @@ namespace System.Windows.Media
         public double Y { get => (double)GetValue(YProperty); set => SetValue(YProperty, value); }
     }
 
+    public class RotateTransform : Transform
+    {
+        public static readonly DependencyProperty AngleProperty = DependencyProperty.Register("Angle", typeof(double), typeof(RotateTransform), null);
+        public static readonly DependencyProperty CenterXProperty = DependencyProperty.Register("CenterX", typeof(double), typeof(RotateTransform), null);
+        public static readonly DependencyProperty CenterYProperty = DependencyProperty.Register("CenterY", typeof(double), typeof(RotateTransform), null);
+
+        public double Angle { get => (double)GetValue(AngleProperty); set => SetValue(AngleProperty, value); }
+        public double CenterX { get => (double)GetValue(CenterXProperty); set => SetValue(CenterXProperty, value); }
+        public double CenterY { get => (double)GetValue(CenterYProperty); set => SetValue(CenterYProperty, value); }
+    }
+
+    public class TransformCollection : Collection<Transform>
+    {
+    }
+
+    [ContentProperty("Children")]
+    public class TransformGroup : Transform
+    {
+        public static readonly DependencyProperty ChildrenProperty = DependencyProperty.Register("Children", typeof(TransformCollection), typeof(TransformGroup), null);
+
+        public TransformGroup() { Children = new TransformCollection(); }
+
+        public TransformCollection Children { get => (TransformCollection)GetValue(ChildrenProperty); set => SetValue(ChildrenProperty, value); }
+    }
+
     public class ScaleTransform : Transform
     {
         public static readonly DependencyProperty ScaleXProperty = DependencyProperty.Register("ScaleX", typeof(double), typeof(ScaleTransform), new PropertyMetadata(1.0));

@@ -180,11 +180,13 @@ namespace System.Windows
         public static readonly DependencyProperty OpacityProperty = DependencyProperty.Register("Opacity", typeof(double), typeof(UIElement), new PropertyMetadata(1.0));
         public static readonly DependencyProperty VisibilityProperty = DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), null);
         public static readonly DependencyProperty RenderTransformProperty = DependencyProperty.Register("RenderTransform", typeof(Transform), typeof(UIElement), null);
+        public static readonly DependencyProperty ClipProperty = DependencyProperty.Register("Clip", typeof(Geometry), typeof(UIElement), null);
         public static readonly DependencyProperty IsHitTestVisibleProperty = DependencyProperty.Register("IsHitTestVisible", typeof(bool), typeof(UIElement), new PropertyMetadata(true));
 
         public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
         public Visibility Visibility { get => (Visibility)GetValue(VisibilityProperty); set => SetValue(VisibilityProperty, value); }
         public Transform RenderTransform { get => (Transform)GetValue(RenderTransformProperty); set => SetValue(RenderTransformProperty, value); }
+        public Geometry Clip { get => (Geometry)GetValue(ClipProperty); set => SetValue(ClipProperty, value); }
         public bool IsHitTestVisible { get => (bool)GetValue(IsHitTestVisibleProperty); set => SetValue(IsHitTestVisibleProperty, value); }
 
         public event MouseButtonEventHandler MouseLeftButtonDown;
@@ -228,11 +230,13 @@ namespace System.Windows
             {
                 x += (double)element.GetValue(Canvas.LeftProperty);
                 y += (double)element.GetValue(Canvas.TopProperty);
-                if (element.RenderTransform is TranslateTransform translate)
-                {
-                    x += translate.X;
-                    y += translate.Y;
-                }
+                Transform transform = element.RenderTransform;
+                foreach (Transform part in transform is TransformGroup group ? (IEnumerable<Transform>)group.Children : new[] { transform })
+                    if (part is TranslateTransform translate)
+                    {
+                        x += translate.X;
+                        y += translate.Y;
+                    }
             }
             return new Point(x, y);
         }
