@@ -115,12 +115,12 @@ namespace UI.Tests
             Assert.Equal(-50, track.Width);
         }
 
-        private static RetirementPlan ShortPlan() => new RetirementPlan
+        private static RetirementPlan ShortPlan()
         {
-            PlanToAge = 90, RetirementAge = 65, ContributionAmount = 3000, InvestmentStyle = 5,
-            AnnualIncome = 20000, AnnualEssentialExpenses = 100000, AnnualDiscretionaryExpenses = 10000,
-            LiquidAssets = 1000, Investments = 2000, HomeEquity = 5000,
-        };
+            RetirementPlan plan = LayoutsTests.Plan();
+            plan.AnnualEssentialExpenses = 100000;
+            return plan;
+        }
 
         [Fact]
         public void RetirementLineChartDrawsThePlanAndItsShortfall()

@@ -133,7 +133,7 @@ namespace UI.Tests
             Assert.Equal("Board approves - " + date.ToShortDateString(), item.Subheadline);
         }
 
-        private static RetirementPlan Plan()
+        internal static RetirementPlan Plan()
         {
             return new RetirementPlan
             {
