@@ -634,6 +634,10 @@ namespace UI.Grid.PersonSvcProxy
         
         private System.Threading.SendOrPostCallback onGetPersonsCompletedDelegate;
         
+        private int pendingCalls;
+        
+        private int closeState;
+        
         /// <summary>
         /// The service's endpoint on this machine, where its stand-in listens.
         /// </summary>
@@ -652,10 +656,6 @@ namespace UI.Grid.PersonSvcProxy
         }
         
         private System.IAsyncResult OnBeginGetPersons(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            // Opened before the call is sent, so that a CloseAsync made right after it waits for the reply.
-            if ((this.State == System.ServiceModel.CommunicationState.Created)) {
-                this.Open();
-            }
             UI.Grid.PersonSvcProxy.SearchKey key = ((UI.Grid.PersonSvcProxy.SearchKey)(inValues[0]));
             return ((UI.Grid.PersonSvcProxy.IPersonService)(this)).BeginGetPersons(key, callback, asyncState);
         }
@@ -667,9 +667,33 @@ namespace UI.Grid.PersonSvcProxy
         }
         
         private void OnGetPersonsCompleted(object state) {
-            if ((this.GetPersonsCompleted != null)) {
-                InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPersonsCompleted(this, new GetPersonsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            try {
+                if ((this.GetPersonsCompleted != null)) {
+                    InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
+                    this.GetPersonsCompleted(this, new GetPersonsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                }
+            }
+            finally {
+                if (((System.Threading.Interlocked.Decrement(ref this.pendingCalls) == 0) && (this.closeState == 1))) {
+                    this.CloseNow();
+                }
+            }
+        }
+        
+        /// <summary>
+        /// Closes the client once the calls already made have their replies; the base's CloseAsync would
+        /// drop a call still on its way.
+        /// </summary>
+        public new void CloseAsync() {
+            this.closeState = 1;
+            if ((this.pendingCalls == 0)) {
+                this.CloseNow();
+            }
+        }
+        
+        private void CloseNow() {
+            if ((System.Threading.Interlocked.CompareExchange(ref this.closeState, 2, 1) == 1)) {
+                base.CloseAsync();
             }
         }
         
@@ -687,6 +711,7 @@ namespace UI.Grid.PersonSvcProxy
             if ((this.onGetPersonsCompletedDelegate == null)) {
                 this.onGetPersonsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetPersonsCompleted);
             }
+            System.Threading.Interlocked.Increment(ref this.pendingCalls);
             base.InvokeAsync(this.onBeginGetPersonsDelegate, new object[] {
                         key}, this.onEndGetPersonsDelegate, this.onGetPersonsCompletedDelegate, userState);
         }
