@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using MiroVex.UI.Layouts.Controls;
 using Xunit;
@@ -35,6 +36,8 @@ namespace UI.Tests
             var browser = new PageBrowser();
             var root = Find<UIElement>(browser, "Root");
             var strip = Find<UIElement>(browser, "Strip");
+            // A leave while the flyout still runs (its animation done, the storyboard not yet) is dropped.
+            Find<Storyboard>(browser, "BrowserFlyout").Children[0].Completed += (s, e) => PluginInput.Leave(root);
             PluginInput.Enter(root);
             Assert.Equal(0.0, strip.GetValue(Canvas.TopProperty));
             PluginInput.Leave(root);
