@@ -43,11 +43,10 @@ namespace System.Windows
 
         private readonly PropertyMetadata metadata;
 
-        private DependencyProperty(string name, Type propertyType, Type ownerType, PropertyMetadata metadata)
+        private DependencyProperty(string name, Type propertyType, PropertyMetadata metadata)
         {
             Name = name;
             PropertyType = propertyType;
-            OwnerType = ownerType;
             this.metadata = metadata;
             DefaultValue = metadata != null && metadata.DefaultValue != null ? metadata.DefaultValue
                 : propertyType.IsValueType ? Activator.CreateInstance(propertyType) : null;
@@ -55,15 +54,14 @@ namespace System.Windows
 
         internal string Name { get; private set; }
         internal Type PropertyType { get; private set; }
-        internal Type OwnerType { get; private set; }
         internal object DefaultValue { get; private set; }
         internal PropertyChangedCallback Changed => metadata?.PropertyChangedCallback;
 
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata typeMetadata)
-            => new DependencyProperty(name, propertyType, ownerType, typeMetadata);
+            => new DependencyProperty(name, propertyType, typeMetadata);
 
         public static DependencyProperty RegisterAttached(string name, Type propertyType, Type ownerType, PropertyMetadata defaultMetadata)
-            => new DependencyProperty(name, propertyType, ownerType, defaultMetadata);
+            => new DependencyProperty(name, propertyType, defaultMetadata);
     }
 
     public abstract class DependencyObject
@@ -98,7 +96,7 @@ namespace System.Windows
 
         public void SetValue(DependencyProperty dp, object value)
         {
-            if (value == null ? dp.PropertyType.IsValueType : !dp.PropertyType.IsInstanceOfType(value))
+            if (value == null ? dp.PropertyType.IsValueType && Nullable.GetUnderlyingType(dp.PropertyType) == null : !dp.PropertyType.IsInstanceOfType(value))
                 throw new ArgumentException("The value does not fit the property " + dp.Name + " of type " + dp.PropertyType.Name + ".");
             object old = GetValue(dp);
             values[dp] = value;

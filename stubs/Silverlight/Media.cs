@@ -474,14 +474,6 @@ namespace System.Windows.Media.Animation
     }
 }
 
-namespace System.Windows.Ink
-{
-    /// <summary>Stand-in: the namespace is imported by the project's files, nothing in it is called.</summary>
-    public class Stroke : DependencyObject
-    {
-    }
-}
-
 namespace System.Windows.Documents
 {
     public abstract class Inline : DependencyObject

@@ -1,6 +1,13 @@
 // Stand-in for the Silverlight runtime (a host program that cannot be had here): namespaces that the project's
 // files import and call nothing from, each with the one Silverlight type that best fits it, empty.
 
+namespace System.Windows.Ink
+{
+    public class Stroke : DependencyObject
+    {
+    }
+}
+
 namespace System.Windows.Browser
 {
     public static class HtmlPage
