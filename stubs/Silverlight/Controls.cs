@@ -59,6 +59,8 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty LeftProperty = DependencyProperty.RegisterAttached("Left", typeof(double), typeof(Canvas), null);
         public static readonly DependencyProperty TopProperty = DependencyProperty.RegisterAttached("Top", typeof(double), typeof(Canvas), null);
         public static readonly DependencyProperty ZIndexProperty = DependencyProperty.RegisterAttached("ZIndex", typeof(int), typeof(Canvas), null);
+
+        internal override bool Contains(Point point) => InBounds(point);
     }
 
     public enum Orientation { Vertical, Horizontal }

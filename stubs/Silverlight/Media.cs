@@ -128,8 +128,7 @@ namespace System.Windows.Media
                     continue;
                 Point offset = element.HostOffset();
                 var local = new Point(intersectingPoint.X - offset.X, intersectingPoint.Y - offset.Y);
-                if (element is System.Windows.Shapes.Shape shape ? shape.Contains(local)
-                    : element is System.Windows.Controls.Canvas && local.X >= 0 && local.Y >= 0 && local.X <= element.ActualWidth && local.Y <= element.ActualHeight)
+                if (element.Contains(local))
                     hits.Add(element);
             }
             hits.Reverse();

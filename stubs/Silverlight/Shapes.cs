@@ -20,9 +20,7 @@ namespace System.Windows.Shapes
         public DoubleCollection StrokeDashArray { get => (DoubleCollection)GetValue(StrokeDashArrayProperty); set => SetValue(StrokeDashArrayProperty, value); }
         public PenLineCap StrokeDashCap { get => (PenLineCap)GetValue(StrokeDashCapProperty); set => SetValue(StrokeDashCapProperty, value); }
 
-        /// <summary>Whether a point in the shape's own coordinates lies on it, for hit testing.</summary>
-        internal virtual bool Contains(Point point) =>
-            point.X >= 0 && point.Y >= 0 && point.X <= ActualWidth && point.Y <= ActualHeight;    }
+        internal override bool Contains(Point point) => InBounds(point);    }
 
     public class Rectangle : Shape
     {

@@ -313,6 +313,11 @@ namespace System.Windows
             return Walk(scope, false, true).FirstOrDefault(d => name.Equals(d.ReadLocalValue(XNameProperty)));
         }
 
+        /// <summary>Whether a point in the element's own coordinates hits it: only shapes and canvases are hit.</summary>
+        internal virtual bool Contains(Point point) => false;
+
+        internal bool InBounds(Point point) => point.X >= 0 && point.Y >= 0 && point.X <= ActualWidth && point.Y <= ActualHeight;
+
         public virtual void OnApplyTemplate()
         {
         }
