@@ -76,9 +76,11 @@ namespace UI.Tests
             StartApp("true");
             using (ServiceStandIn.Start())
             {
-                List<Account> accounts = new AccountManager().GetAccounts();
+                var manager = new AccountManager();
+                List<Account> accounts = manager.GetAccounts();
                 Assert.Equal(new[] { AccountType.Checking, AccountType.CreditCard, AccountType.Plan401k }, accounts.Select(a => a.Type));
                 Assert.Equal(DateTime.Today.AddDays(-10), accounts[0].LastTransactionDate.Date);
+                Assert.Same(accounts[1], Assert.Single(manager.GetAccounts(AccountType.CreditCard)));
             }
         }
 

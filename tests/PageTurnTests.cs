@@ -14,10 +14,10 @@ namespace UI.Tests
 {
     public class PageTurnTests
     {
-        private static PageTurn Shown()
+        private static PageTurn Shown(int maxNumPages = 4)
         {
             var pages = new[] { "Nov", "Dec", "Dec" }.Select(m => new PageTurnPage { Statement = new Statement { Abbreviation = m } }).ToList();
-            var turn = new PageTurn(4, pages);
+            var turn = new PageTurn(maxNumPages, pages);
             PluginHost.Show(turn);
             return turn;
         }
@@ -31,6 +31,14 @@ namespace UI.Tests
             PluginInput.Press(leaf, 310, 400);
             PluginInput.Move(leaf, toX, toY);
             PluginInput.Release(leaf, toX, toY);
+        }
+
+        /// <summary>A point of the fold shadow (x 0 to 20 across it, y down it) in its leaf's coordinates.</summary>
+        private static Point ShadowPoint(Canvas leaf, string n, double x, double y)
+        {
+            double angle = ((RotateTransform)leaf.FindName("page" + n + "FoldShadowRotate")).Angle * Math.PI / 180;
+            var translate = (TranslateTransform)leaf.FindName("page" + n + "FoldShadowTranslate");
+            return new Point(x * Math.Cos(angle) - y * Math.Sin(angle) + translate.X, x * Math.Sin(angle) + y * Math.Cos(angle) + translate.Y);
         }
 
         [Fact]
@@ -69,8 +77,30 @@ namespace UI.Tests
             Assert.Equal("Nov", turn.GetPreviousMonth());
             Assert.Equal("", turn.GetNextMonth());
 
+            // The turned leaf's shadow lies along its fold, the spine; the next leaf's along its dog-ear.
+            Assert.Equal(new Point(320, 0), ShadowPoint(Leaf(turn, "page001"), "01", 0, 0));
+            Assert.Equal(new Point(340, 430), ShadowPoint(Leaf(turn, "page001"), "01", 20, 430));
+            Point top = ClipPoint(turn, "page003", "page03Point2"), bottom = ClipPoint(turn, "page003", "page03Point1");
+            Assert.Equal(top.X, ShadowPoint(Leaf(turn, "page003"), "03", 20, 0).X, 6);
+            Assert.Equal(top.Y, ShadowPoint(Leaf(turn, "page003"), "03", 20, 0).Y, 6);
+            double length = Math.Sqrt((bottom.X - top.X) * (bottom.X - top.X) + (bottom.Y - top.Y) * (bottom.Y - top.Y));
+            Assert.Equal(bottom.X, ShadowPoint(Leaf(turn, "page003"), "03", 20, length).X, 6);
+            Assert.Equal(bottom.Y, ShadowPoint(Leaf(turn, "page003"), "03", 20, length).Y, 6);
+
             Drag(Leaf(turn, "page001"), -300, 400);
             Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void AnOddPageCountShowsItsFoldAndTurns()
+        {
+            PageTurn turn = Shown(5);
+            Assert.Equal(310, ClipPoint(turn, "page000", "page00Point1").X, 6);
+            Drag(Leaf(turn, "page001"), 310, 400);
+            Assert.Equal(1, turn.NavigationManager.NextOddPage);
+            Drag(Leaf(turn, "page001"), -300, 400);
+            Assert.Equal(3, turn.NavigationManager.NextOddPage);
+            Assert.Equal(310, ClipPoint(turn, "page002", "page02Point1").X, 6);
         }
 
         [Fact]

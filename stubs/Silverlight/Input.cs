@@ -44,7 +44,7 @@ namespace System.Windows.Input
     public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
 
-    public enum Key { None, Back, Tab, Enter, Escape, Space, Left, Up, Right, Down, Delete }
+    public enum Key { Enter }
 
     public class KeyEventArgs : RoutedEventArgs
     {

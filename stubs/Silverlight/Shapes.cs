@@ -20,7 +20,8 @@ namespace System.Windows.Shapes
         public DoubleCollection StrokeDashArray { get => (DoubleCollection)GetValue(StrokeDashArrayProperty); set => SetValue(StrokeDashArrayProperty, value); }
         public PenLineCap StrokeDashCap { get => (PenLineCap)GetValue(StrokeDashCapProperty); set => SetValue(StrokeDashCapProperty, value); }
 
-        internal override bool Contains(Point point) => InBounds(point);    }
+        internal override bool Contains(Point point) => InBounds(point);
+    }
 
     public class Rectangle : Shape
     {

@@ -161,9 +161,20 @@ namespace MiroVex.UI.Layouts.Controls
             TranslateTransform translate = (TranslateTransform)leaf.FindName(Part(oddPage, "Translate"));
             translate.X = to.X;
             translate.Y = to.Y - PageHeight;
-            SetPoint(leaf, Part(oddPage, "Point1"), ToLeaf(bottom, to, angle));
-            SetPoint(leaf, Part(oddPage, "Point2"), ToLeaf(top, to, angle));
+            Point foldBottom = ToLeaf(bottom, to, angle), foldTop = ToLeaf(top, to, angle);
+            SetPoint(leaf, Part(oddPage, "Point1"), foldBottom);
+            SetPoint(leaf, Part(oddPage, "Point2"), foldTop);
             SetPoint(leaf, Part(oddPage, "Point3"), ToLeaf(topRight, to, angle));
+
+            // The shadow runs down the fold from its top, on the leaf's side, its dark right edge on
+            // the fold line.
+            double length = Math.Sqrt((foldBottom.X - foldTop.X) * (foldBottom.X - foldTop.X) + (foldBottom.Y - foldTop.Y) * (foldBottom.Y - foldTop.Y));
+            double ux = (foldBottom.X - foldTop.X) / length, uy = (foldBottom.Y - foldTop.Y) / length;
+            double shadowWidth = ((FrameworkElement)leaf.FindName(Part(oddPage, "FoldShadow"))).Width;
+            ((RotateTransform)leaf.FindName(Part(oddPage, "FoldShadowRotate"))).Angle = Math.Atan2(-ux, uy) * 180 / Math.PI;
+            TranslateTransform shadowTranslate = (TranslateTransform)leaf.FindName(Part(oddPage, "FoldShadowTranslate"));
+            shadowTranslate.X = foldTop.X - shadowWidth * uy;
+            shadowTranslate.Y = foldTop.Y + shadowWidth * ux;
         }
 
         private static void SetPoint(Canvas scope, string name, Point point)

@@ -235,7 +235,7 @@ namespace MiroVex.UI.Layouts.Controls
             int numPagesToCreate = -1;
             
             //sets the max number to a multiple of two
-            if(this.maxNumPages / 2 - Math.Floor((double)(this.maxNumPages / 2)) == 0)
+            if(this.maxNumPages / 2.0 - Math.Floor((double)(this.maxNumPages / 2)) == 0)
                 numPagesToCreate = this.maxNumPages - 1;
             else
                 numPagesToCreate = this.maxNumPages - 2;
@@ -358,7 +358,7 @@ namespace MiroVex.UI.Layouts.Controls
             int numPagesToCreate = -1;
 
             //sets the max number to a multiple of two
-            if (this.maxNumPages / 2 - Math.Floor((double)(this.maxNumPages / 2)) == 0)
+            if (this.maxNumPages / 2.0 - Math.Floor((double)(this.maxNumPages / 2)) == 0)
                 numPagesToCreate = this.maxNumPages;
             else
                 numPagesToCreate = this.maxNumPages - 1;

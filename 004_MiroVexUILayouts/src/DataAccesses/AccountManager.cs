@@ -72,8 +72,7 @@ namespace MiroVex.UI.Layouts.DataAccesses
     public List<Account> GetAccounts ( AccountType t ) 
     {
        List<Account> accounts = null;
-       // Always filters the sample data, even when UseWebServices is set.
-       accounts = LocalAccounts;
+       accounts = GetAccounts ();
        List<Account> listOfAccounts = new List<Account> ();
        for ( int i = 0; i < accounts.Count; i++ )
        {
