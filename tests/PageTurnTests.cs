@@ -81,11 +81,13 @@ namespace UI.Tests
             Assert.Equal(new Point(320, 0), ShadowPoint(Leaf(turn, "page001"), "01", 0, 0));
             Assert.Equal(new Point(340, 430), ShadowPoint(Leaf(turn, "page001"), "01", 20, 430));
             Point top = ClipPoint(turn, "page003", "page03Point2"), bottom = ClipPoint(turn, "page003", "page03Point1");
-            Assert.Equal(top.X, ShadowPoint(Leaf(turn, "page003"), "03", 20, 0).X, 6);
-            Assert.Equal(top.Y, ShadowPoint(Leaf(turn, "page003"), "03", 20, 0).Y, 6);
-            double length = Math.Sqrt((bottom.X - top.X) * (bottom.X - top.X) + (bottom.Y - top.Y) * (bottom.Y - top.Y));
-            Assert.Equal(bottom.X, ShadowPoint(Leaf(turn, "page003"), "03", 20, length).X, 6);
-            Assert.Equal(bottom.Y, ShadowPoint(Leaf(turn, "page003"), "03", 20, length).Y, 6);
+            double fx = bottom.X - top.X, fy = bottom.Y - top.Y;
+            Point shadowTop = ShadowPoint(Leaf(turn, "page003"), "03", 20, 0);
+            Point shadowBottom = ShadowPoint(Leaf(turn, "page003"), "03", 20, Math.Sqrt(fx * fx + fy * fy));
+            Assert.Equal(top.X, shadowTop.X, 6);
+            Assert.Equal(top.Y, shadowTop.Y, 6);
+            Assert.Equal(bottom.X, shadowBottom.X, 6);
+            Assert.Equal(bottom.Y, shadowBottom.Y, 6);
 
             Drag(Leaf(turn, "page001"), -300, 400);
             Assert.Equal(1, changes);

@@ -168,8 +168,8 @@ namespace MiroVex.UI.Layouts.Controls
 
             // The shadow runs down the fold from its top, on the leaf's side, its dark right edge on
             // the fold line.
-            double length = Math.Sqrt((foldBottom.X - foldTop.X) * (foldBottom.X - foldTop.X) + (foldBottom.Y - foldTop.Y) * (foldBottom.Y - foldTop.Y));
-            double ux = (foldBottom.X - foldTop.X) / length, uy = (foldBottom.Y - foldTop.Y) / length;
+            double fx = foldBottom.X - foldTop.X, fy = foldBottom.Y - foldTop.Y;
+            double length = Math.Sqrt(fx * fx + fy * fy), ux = fx / length, uy = fy / length;
             double shadowWidth = ((FrameworkElement)leaf.FindName(Part(oddPage, "FoldShadow"))).Width;
             ((RotateTransform)leaf.FindName(Part(oddPage, "FoldShadowRotate"))).Angle = Math.Atan2(-ux, uy) * 180 / Math.PI;
             TranslateTransform shadowTranslate = (TranslateTransform)leaf.FindName(Part(oddPage, "FoldShadowTranslate"));
