@@ -91,9 +91,13 @@ namespace UI.Tests
             PluginInput.PressKey(box, Key.Enter);
             Assert.Equal("David", Rows(grid)[0].FirstName);
             Assert.Equal("3", Page(grid, 1));
-            box.Text = "x";
-            PluginInput.PressKey(box, Key.Enter);
-            Assert.Equal("David", Rows(grid)[0].FirstName);
+            foreach (string typed in new[] { "x", "0", "4" })
+            {
+                box.Text = typed;
+                PluginInput.PressKey(box, Key.Enter);
+                Assert.Equal("David", Rows(grid)[0].FirstName);
+                Assert.Equal(2, grid.CurrentPageIndex);
+            }
         }
 
         [Fact]

@@ -147,8 +147,8 @@ namespace UI.Grid
         {
             int page;
             // The box is 1-based and Current is 0-based, so typing 3 selects index 2; text that is
-            // not an integer is ignored.
-            if (int.TryParse(this.txtCurrent.Text, out page))
+            // not an integer, or not a page of the grid, is ignored.
+            if (int.TryParse(this.txtCurrent.Text, out page) && page >= 1 && PageSize > 0 && page <= GetTotalPages(Total, PageSize))
             {
                 this.Current = page - 1;
             }

@@ -45,6 +45,8 @@ namespace UI.Grid
 
         private void client_GetPersonsCompleted(object sender, GetPersonsCompletedEventArgs e)
         {
+            // A failed call carries no result; the grid keeps what it showed.
+            if (e.Error != null) return;
             List<Person> persons = e.Result;
 
              // The list is rebuilt on every reply, so a repeated load replaces earlier rows
