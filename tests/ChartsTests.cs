@@ -49,6 +49,12 @@ namespace UI.Tests
             graph.SetGraph(Enumerable.Range(0, 10).Select(i => new BillPayment(100, start)).ToList(), "Power Co");
             Assert.Equal(Utils.HexToColor("#FF0000D0"), ((GradientStop)graph.FindName("Bar9Gradient2")).Color);
             Assert.Equal(170, ((Rectangle)graph.FindName("Bar9")).Height);
+
+            graph.SetGraph(new[] { 50d, 100, 150 }.Select((a, i) => new BillPayment(a, start.AddMonths(i))).ToList(), "Gas Co");
+            Assert.Equal(0, ((Rectangle)graph.FindName("Bar6")).Height);
+            Assert.Equal("", Text(graph, "Date_6"));
+            Assert.Equal(start.ToShortDateString(), Text(graph, "Date_7"));
+            Assert.Equal("Average: $100.00", Text(graph, "AvgAmount"));
         }
 
         [Fact]
@@ -135,11 +141,11 @@ namespace UI.Tests
             List<Ellipse> points = canvas.Children.OfType<Ellipse>().ToList();
             Assert.Equal(2, Left(points[0]));
             Assert.Equal(2 + 24 / 25.0 * 400, Left(points[72]), 6);
-            // The first income point: 789,506 of 2,640,000 up the 258.499 high axis.
-            Assert.Equal(-2 + 258.499 - 789506.0 / 2640000 * 258.499, Top(points[0]), 2);
+            // The first income point: 826,181.30 of 2,640,000 up the 258.499 high axis.
+            Assert.Equal(-2 + 258.499 - 826181.3 / 2640000 * 258.499, Top(points[0]), 2);
             var areas = canvas.Children.OfType<Polygon>().ToList();
             Assert.Equal(27, areas[0].Points.Count);
-            Assert.Equal(30, areas[1].Points.Count);
+            Assert.Equal(28, areas[1].Points.Count);
             var balloon = (UIElement)chart.FindName("InsufficientAssetsBalloon");
             Assert.Equal(1, balloon.Opacity);
             Assert.Equal(Left(points[17 * 3 + 2]), Left(balloon));

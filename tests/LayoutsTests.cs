@@ -155,8 +155,8 @@ namespace UI.Tests
 
             Assert.Equal(1, changes);
             Assert.Equal(25, plan.IncomeArray.Length);
-            // Age 41 today: 24 years of 3000 at 5 % grow to 133,506.00; 24 years of the remaining 27,000 income.
-            Assert.Equal(648000 + 133506.00 + 8000, plan.IncomeArray[0], 2);
+            // Age 40 today: 25 years of 3000 at 5 % grow to 143,181.30; 25 years of the remaining 27,000 income.
+            Assert.Equal(675000 + 143181.30 + 8000, plan.IncomeArray[0], 2);
             Assert.Equal(plan.IncomeArray[0] + 20000 * 24, plan.IncomeArray[24], 2);
             Assert.Equal(new[] { 0.0, 30000, 60000 }, plan.EssentialExpensesArray.Take(3));
             Assert.Equal(40000 * 24, plan.DiscretionaryExpensesArray[24]);

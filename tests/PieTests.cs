@@ -135,6 +135,13 @@ namespace UI.Tests
             Assert.False(Covers(domestic, 170, 120));
 
             Drag(domestic.Fund, 117, 165, 250, 250);
+            AllocationSlider(chart).Value = 60;
+            Click(chart, "AllocationConfirmButton");
+            Assert.Equal(2, domestic.SliceAmount, 6);
+            Assert.Equal(2, chart.GetPieSliceList().Count);
+            Assert.Equal(40, chart.TotalPieAmount, 6);
+
+            Drag(domestic.Fund, 117, 165, 250, 250);
             AllocationSlider(chart).Value = 100;
             Click(chart, "AllocationConfirmButton");
             Assert.Equal(new[] { bonds }, chart.GetPieSliceList());

@@ -36,18 +36,19 @@ namespace MiroVex.UI.Layouts.Controls
             double totalAmount = 0;
             double maxAmount = 0;
             double avgAmount = 0;
+            int numPayments = Math.Min(numBars, history.Count);
 
             //get amounts from bill payments
-            for (int i = 0; i < numBars; i++)
+            for (int i = numBars - numPayments; i < numBars; i++)
             {
-                // Takes the last ten payments in list order, oldest first at bar 0. The history
-                // must hold at least ten entries, or the index goes negative and throws.
+                // Takes the last ten payments in list order, oldest first at bar 0. A shorter
+                // history leaves the first bars empty.
                 amounts[i] = history[history.Count - (10 - i)].getPaymentAmount();
                 if (amounts[i] > maxAmount)
                     maxAmount = amounts[i];
                 totalAmount += amounts[i];
             }
-            avgAmount = (double)(totalAmount / 10);
+            avgAmount = (double)(totalAmount / numPayments);
 
             for (int i = 0; i < numBars; i++)
             {
@@ -96,7 +97,7 @@ namespace MiroVex.UI.Layouts.Controls
                 }
 
                 TextBlock dateText = Root.FindName("Date_" + i) as TextBlock;
-                dateText.SetValue(TextBlock.TextProperty, history[history.Count - (10 - i)].getDatePaid().ToShortDateString());
+                dateText.SetValue(TextBlock.TextProperty, i < numBars - numPayments ? "" : history[history.Count - (10 - i)].getDatePaid().ToShortDateString());
             }
 
             MaxAmount.SetValue(TextBlock.TextProperty, string.Format(Resources["Res_MaxAmount"] as string,(Math.Round(maxAmount)).ToCurrency()));

@@ -755,7 +755,7 @@ namespace MiroVex.UI.Layouts.Controls
                 pieSliceList[overlapSliceId].SliceAmount += (percent * currentPieSlice.SliceAmount);
                 currentPieSlice.SliceAmount -= (percent * currentPieSlice.SliceAmount);
 
-                if (Math.Round(percent) == 1)
+                if (percent == 1)
                 {
                     RemoveSlice(currentPieSlice);
                 }

@@ -356,6 +356,13 @@ namespace MiroVex.UI.Layouts.Controls
                 {
                     if (!startTriangle)
                     {
+                        // A later stretch is reached from the first point and left back to it
+                        // along the same line, so no year between the stretches is shaded.
+                        if (aStartArea != -1)
+                        {
+                            points.Add(points[0]);
+                            points.Add(new Point((double)incomePoints[i].GetValue(Canvas.LeftProperty), aYValueIncome));
+                        }
                         aStartArea = i;
                         startTriangle = true;
                     }
@@ -410,7 +417,7 @@ namespace MiroVex.UI.Layouts.Controls
             }
 
             // Every shortfall stretch is appended to one point collection, so several stretches
-            // become a single polygon.
+            // become a single polygon whose joining lines are retraced and shade nothing.
             problemArea.Points = points;
 
             // aStartArea stays -1 only when no year was short, so the balloon then stays hidden.

@@ -44,7 +44,7 @@ namespace MiroVex.UI.Layouts.Models {
                 // until a contribution setter runs.
                 contributionAmount = currentAnnualIncome * contributionPercent;
                 TimeSpan span = DateTime.Today - userProfile.DateOfBirth;
-                this.currentAge = Convert.ToInt32(span.TotalDays / 360);
+                this.currentAge = Convert.ToInt32(Math.Floor(span.TotalDays / 365.25));
             }
         }
 
