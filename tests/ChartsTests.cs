@@ -104,6 +104,12 @@ namespace UI.Tests
             graph.SetSliderPercent(0.5);
             Assert.Equal(522.044, Left(graph.FindName("StartNotch")), 6);
             Assert.Equal("$0.00", Text(graph, "SavingsAmount"));
+
+            MortgageAccount later = Mortgage();
+            later.PaymentSchedule.StartDate = new DateTime(2007, 1, 1);
+            graph.Model = later;
+            Assert.Equal(7, canvas.Children.OfType<TextBlock>().Count(t => t.Name == ""));
+            Assert.Equal("January 2007", canvas.Children.OfType<TextBlock>().First(t => t.Name == "").Text);
         }
 
         [Fact]

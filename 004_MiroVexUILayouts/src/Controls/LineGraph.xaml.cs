@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
@@ -77,6 +78,7 @@ namespace MiroVex.UI.Layouts.Controls
         private double delta;
         private TextBlock completed;
         private DateTime initialCompletionDate = DateTime.Today;
+        private List<TextBlock> yearLabels = new List<TextBlock>();
 
         public LineGraph()
         {
@@ -148,6 +150,9 @@ namespace MiroVex.UI.Layouts.Controls
         {
             if (model != null)
             {
+                // The labels of an earlier model are taken down first.
+                yearLabels.ForEach(label => this.LineGraphCanvas.Children.Remove(label));
+                yearLabels.Clear();
                 Path axis = (Path)LineGraphCanvas.FindName("Axis");
                 double startX = (double)axis.GetValue(Canvas.LeftProperty);
                 double axisLength = (double)axis.GetValue(Canvas.WidthProperty);
@@ -175,6 +180,7 @@ namespace MiroVex.UI.Layouts.Controls
                     // Each label advances by five years from the start date.
                     text.Text = string.Format("{0:MMMM} {1:yyyy}", dateMarker.AddYears(i * monthFactor), dateMarker.AddYears(i * monthFactor));
                     this.LineGraphCanvas.Children.Add(text);
+                    yearLabels.Add(text);
                 }
             }
         }
@@ -362,7 +368,7 @@ namespace MiroVex.UI.Layouts.Controls
             minimum += 143;
 
             // Distance of the slider center from the clamped minimum.
-            double actual = Math.Abs(minimum - (double)SliderCanvas.GetValue(Canvas.LeftProperty) + (double)SliderCanvas.Width/2);
+            double actual = Math.Abs(minimum - ((double)SliderCanvas.GetValue(Canvas.LeftProperty) + (double)SliderCanvas.Width/2));
 
             return actual;
         }
