@@ -207,6 +207,16 @@ namespace UI.Tests
             slider.CurrentValue = 420;
             Assert.Equal(0, slider.LowValueLabel.Opacity);
             Assert.Equal(1, slider.SliderMinLabel.Opacity);
+
+            slider.MinPayment = 500;
+            Assert.Equal(150, Top(slider.SliderMinLine));
+            Assert.Equal(142, Top(slider.VerticalSlider));
+            slider.LowValue = 200;
+            Assert.Equal(210, Top(slider.LowValueLine));
+            Assert.Equal(160, Top(slider.PrincipalBase));
+            slider.Title = "Payment";
+            slider.Title = null;
+            Assert.Equal("", slider.TitleLabel.Text);
         }
 
         [Fact]

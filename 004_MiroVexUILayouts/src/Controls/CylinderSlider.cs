@@ -221,6 +221,7 @@ namespace MiroVex.UI.Layouts.Controls
                 {
                   cylinderSlider.SetLowValueLabel((double)args.NewValue);
                 }
+                cylinderSlider.UpdatePositions();
                 cylinderSlider.OnLowValueChanged();
               }
               )
@@ -250,6 +251,7 @@ namespace MiroVex.UI.Layouts.Controls
                 {
                   cylinderSlider.SetMaxLabelText((double)args.NewValue);
                 }
+                cylinderSlider.UpdatePositions();
                 cylinderSlider.OnMaxPaymentChanged();
               }
               )
@@ -279,6 +281,7 @@ namespace MiroVex.UI.Layouts.Controls
                 {
                   cylinderSlider.SetMinLabelText((double)args.NewValue);
                 }
+                cylinderSlider.UpdatePositions();
                 cylinderSlider.OnMinPaymentChanged();
               }
               )
@@ -315,7 +318,7 @@ namespace MiroVex.UI.Layouts.Controls
                 CylinderSlider cylinderSlider = (CylinderSlider)obj;
                 if (cylinderSlider.TitleLabel != null)
                 {
-                  cylinderSlider.TitleLabel.Text = args.NewValue.ToString();
+                  cylinderSlider.TitleLabel.Text = Convert.ToString(args.NewValue);
                 }
               }
               )
@@ -337,7 +340,7 @@ namespace MiroVex.UI.Layouts.Controls
                 CylinderSlider cylinderSlider = (CylinderSlider)obj;
                 if (cylinderSlider.CurrentValueDescriptionLabel != null)
                 {
-                  cylinderSlider.CurrentValueDescriptionLabel.Text = args.NewValue.ToString();
+                  cylinderSlider.CurrentValueDescriptionLabel.Text = Convert.ToString(args.NewValue);
                 }
               }
               )
@@ -359,7 +362,7 @@ namespace MiroVex.UI.Layouts.Controls
                 CylinderSlider cylinderSlider = (CylinderSlider)obj;
                 if (cylinderSlider.LowValueDescriptionLabel != null)
                 {
-                  cylinderSlider.LowValueDescriptionLabel.Text = args.NewValue.ToString();
+                  cylinderSlider.LowValueDescriptionLabel.Text = Convert.ToString(args.NewValue);
                 }
               }
               )

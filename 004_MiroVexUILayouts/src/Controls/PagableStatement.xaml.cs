@@ -31,7 +31,7 @@ namespace MiroVex.UI.Layouts.Controls {
         }
 
 		public FrameworkElement Control {
-		    get { return Root; }
+		    get { return control; }
             set { control = value; }
         }
 		#region instance methods
