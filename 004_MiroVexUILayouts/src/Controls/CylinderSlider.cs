@@ -9,15 +9,15 @@ using System.Windows.Shapes;
 
 namespace MiroVex.UI.Layouts.Controls
 {
-  [TemplatePart(Name = "PART_SliderBar", Type = typeof(Path))]
-  [TemplatePart(Name = "PART_PrincipalBase", Type = typeof(Ellipse))]
-  [TemplatePart(Name = "PART_VerticalSlider", Type = typeof(FrameworkElement))]
-  [TemplatePart(Name = "PART_PrincipalTop", Type = typeof(Ellipse))]
-  [TemplatePart(Name = "PART_PrincipalBarrel", Type = typeof(Rectangle))]
-  [TemplatePart(Name = "PART_SliderThumb", Type = typeof(Ellipse))]
-  [TemplatePart(Name = "PART_InterestTop", Type = typeof(Ellipse))]
-  [TemplatePart(Name = "PART_InterestBarrel", Type = typeof(Rectangle))]
-  [TemplatePart(Name = "PART_InterestBase", Type = typeof(Ellipse))]
+  [TemplatePart(Name = "SliderBar", Type = typeof(Path))]
+  [TemplatePart(Name = "PrincipalBase", Type = typeof(Ellipse))]
+  [TemplatePart(Name = "VerticalSlider", Type = typeof(FrameworkElement))]
+  [TemplatePart(Name = "PrincipalTop", Type = typeof(Ellipse))]
+  [TemplatePart(Name = "PrincipalBarrel", Type = typeof(Rectangle))]
+  [TemplatePart(Name = "SliderThumb", Type = typeof(Ellipse))]
+  [TemplatePart(Name = "InterestTop", Type = typeof(Ellipse))]
+  [TemplatePart(Name = "InterestBarrel", Type = typeof(Rectangle))]
+  [TemplatePart(Name = "InterestBase", Type = typeof(Ellipse))]
   public class CylinderSlider : Control
   {
     #region UI Elements
