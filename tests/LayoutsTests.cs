@@ -9,7 +9,6 @@ using System.Windows.Shapes;
 using MiroVex.DataServices.DataSources;
 using MiroVex.UI.Layouts;
 using MiroVex.UI.Layouts.Controls;
-using MiroVex.UI.Layouts.DataAcccesses;
 using MiroVex.UI.Layouts.DataAccesses;
 using MiroVex.UI.Layouts.Models;
 using MiroVex.UI.Layouts.WS;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Interop;
 using MiroVex.UI.Layouts;
-using MiroVex.UI.Layouts.DataAcccesses;
 using MiroVex.UI.Layouts.DataAccesses;
 using MiroVex.UI.Layouts.WS;
 

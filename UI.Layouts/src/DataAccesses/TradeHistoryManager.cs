@@ -4,12 +4,11 @@ using System.Linq;
 using System.Windows;
 using System;
 using MiroVex.UI.Layouts.ContentScreens;
-using MiroVex.UI.Layouts.DataAccesses;
 using System.Globalization;
 using MiroVex.DataServices.DataSources;
 using System.Collections.ObjectModel;
 
-namespace MiroVex.UI.Layouts.DataAcccesses
+namespace MiroVex.UI.Layouts.DataAccesses
 {
     /// <summary>
     /// Supplies trades and news from bundled sample data, with dates moved near the present, and a
