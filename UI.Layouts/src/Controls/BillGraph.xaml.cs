@@ -67,33 +67,33 @@ namespace MiroVex.UI.Layouts.Controls
                 {
                     //flag this bar with a different color
                
-                    GradientStop Temp0 = Root.FindName("Bar" + i + "Gradient0") as GradientStop;
-                    GradientStop Temp1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
-                    GradientStop Temp2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
+                    GradientStop gradientStop0 = Root.FindName("Bar" + i + "Gradient0") as GradientStop;
+                    GradientStop gradientStop1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
+                    GradientStop gradientStop2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
                     LinearGradientBrush TempBrush = Root.FindName("Bar" + i + "Brush") as LinearGradientBrush;
                    
-                    Temp0.Color = Utils.HexToColor("#FFFFE3A6");
-                    Temp1.Color = Utils.HexToColor("#FFFF9D66");
-                    Temp2.Color = Utils.HexToColor("#FFD00000");
+                    gradientStop0.Color = Utils.HexToColor("#FFFFE3A6");
+                    gradientStop1.Color = Utils.HexToColor("#FFFF9D66");
+                    gradientStop2.Color = Utils.HexToColor("#FFD00000");
 
-                    Temp2.Offset = 1;
+                    gradientStop2.Offset = 1;
                     
                 }
                 else
                 {
                     // Restores the default colours so a bar flagged by an earlier call goes back
                     // to blue.
-                    GradientStop Temp0 = Root.FindName("Bar" + i + "Gradient0") as GradientStop;
-                    GradientStop Temp1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
-                    GradientStop Temp2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
+                    GradientStop gradientStop0 = Root.FindName("Bar" + i + "Gradient0") as GradientStop;
+                    GradientStop gradientStop1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
+                    GradientStop gradientStop2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
 
                     LinearGradientBrush TempBrush = Root.FindName("Bar" + i + "Brush") as LinearGradientBrush;
                    
-                    Temp0.Color = Utils.HexToColor("#FFA0CAEB");
-                    Temp1.Color = Utils.HexToColor("#FF83B7E2");
-                    Temp2.Color = Utils.HexToColor("#FF0000D0");
+                    gradientStop0.Color = Utils.HexToColor("#FFA0CAEB");
+                    gradientStop1.Color = Utils.HexToColor("#FF83B7E2");
+                    gradientStop2.Color = Utils.HexToColor("#FF0000D0");
 
-                    Temp2.Offset = 1;
+                    gradientStop2.Offset = 1;
                 }
 
                 TextBlock dateText = Root.FindName("Date_" + i) as TextBlock;
@@ -109,21 +109,21 @@ namespace MiroVex.UI.Layouts.Controls
         }
 
 
-        private MouseButtonEventHandler bn;
+        private MouseButtonEventHandler closePopupHandlers;
 
         public event MouseButtonEventHandler closePopup
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { bn += value; }
+            add { closePopupHandlers += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { bn -= value; }
+            remove { closePopupHandlers -= value; }
         }
 
         private void CloseButton_Clicked(object sender, MouseButtonEventArgs e)
         {
             // With no subscribers, a click does nothing.
-            if (null != bn)
-                bn(this, e);
+            if (null != closePopupHandlers)
+                closePopupHandlers(this, e);
         }
     }
 }

@@ -843,7 +843,7 @@ namespace MiroVex.UI.Layouts.Controls
     /// bar. For example, with barTop 50, barBottom 250, MinPayment 250 and MaxPayment 1000, they
     /// sit at 200.
     /// </summary>
-    private void UpdateMinimunLabelPosition()
+    private void UpdateMinimumLabelPosition()
     {
 
       if (_sliderMinLabel != null &&  _sliderBar != null && _horizontalBar != null)
@@ -936,7 +936,7 @@ namespace MiroVex.UI.Layouts.Controls
     public void UpdatePositions()
     {
       UpdateMaxLabelPosition();
-      UpdateMinimunLabelPosition();
+      UpdateMinimumLabelPosition();
       UpdateLowValueLabelPosition();
       UpdateZeroPosition();
       HideBlockingLabels();
@@ -1091,9 +1091,9 @@ namespace MiroVex.UI.Layouts.Controls
     /// minus top. The height is kept at 0 or more, so a low value above the current value, or an
     /// inverted range, collapses the barrel instead of giving a negative Height.
     /// </summary>
-    private void PositionCylinderPart(double top, double bottom, Rectangle part, double height)
+    private void PositionCylinderPart(double top, double bottom, Rectangle part, double topOffset)
     {
-      part.SetValue(Canvas.TopProperty, top + height);
+      part.SetValue(Canvas.TopProperty, top + topOffset);
       part.Height = bottom - top > 0 ? bottom - top : 0;
     }
     #endregion Cylinder operations

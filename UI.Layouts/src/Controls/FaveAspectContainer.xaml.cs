@@ -511,20 +511,20 @@ namespace MiroVex.UI.Layouts.Controls
 
                 // create radial gradient.
                 RadialGradientBrush shadowFill = new RadialGradientBrush();
-                GradientStop gridientStop1 = new GradientStop();
-                GradientStop gridientStop2 = new GradientStop();
-                GradientStop gridientStop3 = new GradientStop();
+                GradientStop gradientStop1 = new GradientStop();
+                GradientStop gradientStop2 = new GradientStop();
+                GradientStop gradientStop3 = new GradientStop();
                 // centerColour
-                gridientStop1.Color = Utils.HexToColor("#3F000000");
-                gridientStop1.Offset = 0.202;
-                gridientStop2.Color = Utils.HexToColor("#00000000");
-                gridientStop2.Offset = 1;
+                gradientStop1.Color = Utils.HexToColor("#3F000000");
+                gradientStop1.Offset = 0.202;
+                gradientStop2.Color = Utils.HexToColor("#00000000");
+                gradientStop2.Offset = 1;
                 // edgeColour
-                gridientStop2.Color = Colors.Transparent;
-                gridientStop3.Offset = 0.549;
-                shadowFill.GradientStops.Add(gridientStop1);
-                shadowFill.GradientStops.Add(gridientStop2);
-                shadowFill.GradientStops.Add(gridientStop3);
+                gradientStop2.Color = Colors.Transparent;
+                gradientStop3.Offset = 0.549;
+                shadowFill.GradientStops.Add(gradientStop1);
+                shadowFill.GradientStops.Add(gradientStop2);
+                shadowFill.GradientStops.Add(gradientStop3);
 
                 // write brush on the shape
                 shadowList[i].Fill = shadowFill;

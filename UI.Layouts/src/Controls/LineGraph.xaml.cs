@@ -157,11 +157,11 @@ namespace MiroVex.UI.Layouts.Controls
                 double startX = (double)axis.GetValue(Canvas.LeftProperty);
                 double axisLength = (double)axis.GetValue(Canvas.WidthProperty);
                 int totalPayments = model.PaymentSchedule.TotalPayments;
-                int monthFactor = 5;
+                int yearsPerLabel = 5;
 
                 // One label every five years; e.g. 360 payments give 30/5 = 6 intervals and 7
                 // labels, since the loop includes both ends.
-                double numLabels = ((double)totalPayments / 12) / Convert.ToDouble(monthFactor);
+                double numLabels = ((double)totalPayments / 12) / Convert.ToDouble(yearsPerLabel);
                 double labelOffset = axisLength / numLabels;
                 double pos;
                 DateTime dateMarker = model.PaymentSchedule.StartDate;
@@ -178,7 +178,7 @@ namespace MiroVex.UI.Layouts.Controls
                     text.SetValue(Canvas.TopProperty, 131.627);
                     text.SetValue(Canvas.LeftProperty, pos);
                     // Each label advances by five years from the start date.
-                    text.Text = string.Format("{0:MMMM} {1:yyyy}", dateMarker.AddYears(i * monthFactor), dateMarker.AddYears(i * monthFactor));
+                    text.Text = string.Format("{0:MMMM} {1:yyyy}", dateMarker.AddYears(i * yearsPerLabel), dateMarker.AddYears(i * yearsPerLabel));
                     this.LineGraphCanvas.Children.Add(text);
                     yearLabels.Add(text);
                 }

@@ -263,9 +263,9 @@ namespace MiroVex.UI.Layouts.Controls
                         String.Format("    </TransformGroup>");
                     leftPage +=
                         String.Format("  </Canvas.RenderTransform>");
-                    String statementBov = 
+                    String statementBottom = 
                         String.Format("<Canvas Name='PagableStatement{0}'/>", this.GetTwoDigitInt(i));
-                    leftPage += statementBov;
+                    leftPage += statementBottom;
                     leftPage +=
                         String.Format("  <Canvas.Clip>");
                     leftPage +=

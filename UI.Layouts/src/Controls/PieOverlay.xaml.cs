@@ -120,15 +120,15 @@ namespace MiroVex.UI.Layouts.Controls
             // Midpoint angle of the slice, half of piePercent*0.02*PI; e.g. a slice from 20% to
             // 40% puts its labels at 30%, 0.6*PI.
             double average = startAngle + piePercent*.01*Math.PI;
-            double nfY = centerY - radius*0.90*Math.Sin(average);
-            double nfX = centerX - radius*0.90*Math.Cos(average);
-            double nfY2 = centerY - radius*0.1*Math.Sin(average);
-            double nfX2 = centerX - radius*0.1*Math.Cos(average);
+            double centerTextY = centerY - radius*0.90*Math.Sin(average);
+            double centerTextX = centerX - radius*0.90*Math.Cos(average);
+            double legendTextY = centerY - radius*0.1*Math.Sin(average);
+            double legendTextX = centerX - radius*0.1*Math.Cos(average);
 
-            Point centerTextPoint = new Point(nfX, nfY);
+            Point centerTextPoint = new Point(centerTextX, centerTextY);
 
             // Legend point is kept as an offset from the center, not an absolute canvas position.
-            Point legendTextPoint = new Point(nfX2 - centerX, nfY2 - centerY);
+            Point legendTextPoint = new Point(legendTextX - centerX, legendTextY - centerY);
 
             // A full slice gets 0 where a partial one gets 2, so nothing is offset away from a
             // lone circle.

@@ -141,7 +141,7 @@ namespace MiroVex.UI.Layouts.DataAccesses
 
                     // Each item's date is shifted into that window, measured against the
                     // original dates, which are copied before any of them moves.
-                    news.ForEach(date => date.NewsDate = Utils.MoveDateWithinRange(originalDates, date.NewsDate, start, end));
+                    news.ForEach(item => item.NewsDate = Utils.MoveDateWithinRange(originalDates, item.NewsDate, start, end));
 
                     listOfLocalNews = news;
                 }
@@ -211,7 +211,7 @@ namespace MiroVex.UI.Layouts.DataAccesses
                     // shifting and then written back in the same culture.
                     var originalDates = listOfLocalTrades.Select(l => ToDate(l.Date, culture)).ToList();
 
-                    listOfLocalTrades.ForEach(date => date.Date = FromDate(Utils.MoveDateWithinRange(originalDates, ToDate(date.Date, culture), start, end), culture));
+                    listOfLocalTrades.ForEach(trade => trade.Date = FromDate(Utils.MoveDateWithinRange(originalDates, ToDate(trade.Date, culture), start, end), culture));
                 }
 
                 return listOfLocalTrades;
