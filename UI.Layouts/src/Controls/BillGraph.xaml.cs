@@ -43,12 +43,12 @@ namespace MiroVex.UI.Layouts.Controls
             {
                 // Takes the last ten payments in list order, oldest first at bar 0. A shorter
                 // history leaves the first bars empty.
-                amounts[i] = history[history.Count - (10 - i)].getPaymentAmount();
+                amounts[i] = history[history.Count - (numBars - i)].getPaymentAmount();
                 if (amounts[i] > maxAmount)
                     maxAmount = amounts[i];
                 totalAmount += amounts[i];
             }
-            avgAmount = (double)(totalAmount / numPayments);
+            avgAmount = totalAmount / numPayments;
 
             for (int i = 0; i < numBars; i++)
             {
@@ -70,7 +70,6 @@ namespace MiroVex.UI.Layouts.Controls
                     GradientStop gradientStop0 = Root.FindName("Bar" + i + "Gradient0") as GradientStop;
                     GradientStop gradientStop1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
                     GradientStop gradientStop2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
-                    LinearGradientBrush TempBrush = Root.FindName("Bar" + i + "Brush") as LinearGradientBrush;
                    
                     gradientStop0.Color = Utils.HexToColor("#FFFFE3A6");
                     gradientStop1.Color = Utils.HexToColor("#FFFF9D66");
@@ -87,7 +86,6 @@ namespace MiroVex.UI.Layouts.Controls
                     GradientStop gradientStop1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
                     GradientStop gradientStop2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
 
-                    LinearGradientBrush TempBrush = Root.FindName("Bar" + i + "Brush") as LinearGradientBrush;
                    
                     gradientStop0.Color = Utils.HexToColor("#FFA0CAEB");
                     gradientStop1.Color = Utils.HexToColor("#FF83B7E2");
@@ -97,7 +95,7 @@ namespace MiroVex.UI.Layouts.Controls
                 }
 
                 TextBlock dateText = Root.FindName("Date_" + i) as TextBlock;
-                dateText.SetValue(TextBlock.TextProperty, i < numBars - numPayments ? "" : history[history.Count - (10 - i)].getDatePaid().ToShortDateString());
+                dateText.SetValue(TextBlock.TextProperty, i < numBars - numPayments ? "" : history[history.Count - (numBars - i)].getDatePaid().ToShortDateString());
             }
 
             MaxAmount.SetValue(TextBlock.TextProperty, string.Format(Resources["Res_MaxAmount"] as string,(Math.Round(maxAmount)).ToCurrency()));

@@ -31,7 +31,7 @@ namespace MiroVex.UI.Layouts.Controls
         /// Also sizes shadowList in the canvas constructor. ShowSpots indexes shadowList by slot,
         /// so a slot count above this would overrun it.
         /// </summary>
-        private int maxSpots = 7;
+        private int maxSpots = Constants.faveContainerMaxItems;
         /// <summary>
         /// One past the highest occupied slot. AddAspect uses it as the ring length when it shifts
         /// aspects to free a position.
