@@ -82,8 +82,7 @@ namespace MiroVex.UI.Filters
 
         private void visibleRegionMouseManager_sliderMove(object sender, CustomEventArgs eventArgs)
         {
-            CustomEventArgs e = eventArgs as CustomEventArgs;
-            double visibleRegionLeft = e.SliderThumbValue;
+            double visibleRegionLeft = eventArgs.SliderThumbValue;
 
             // Keeps the whole band on the bar; a band wider than the canvas would still start
             // below zero after the second branch.
@@ -127,8 +126,7 @@ namespace MiroVex.UI.Filters
         /// </summary>
         private void LeftThumbMouseEventManager_sliderMove(object sender, CustomEventArgs eventArgs)
         {
-            CustomEventArgs e = eventArgs as CustomEventArgs;
-            double leftSliderThumbCanvasLeft = e.SliderThumbValue;
+            double leftSliderThumbCanvasLeft = eventArgs.SliderThumbValue;
             // Only the upper bound is checked here; the lower bound comes from the mouse manager's
             // clamp.
             if (leftSliderThumbCanvasLeft > rightSliderThumbCanvasLeftPos - RightSliderThumbCanvas.Width)
@@ -161,8 +159,7 @@ namespace MiroVex.UI.Filters
         /// </summary>
         private void RightThumbMouseEventManager_sliderMove(object sender, CustomEventArgs eventArgs)
         {
-            CustomEventArgs e = eventArgs as CustomEventArgs;
-            double rightSliderThumbCanvasLeft = e.SliderThumbValue;
+            double rightSliderThumbCanvasLeft = eventArgs.SliderThumbValue;
             if (rightSliderThumbCanvasLeft < leftSliderThumbCanvasLeftPos + LeftSliderThumbCanvas.Width)
             {
                 rightSliderThumbCanvasLeft = leftSliderThumbCanvasLeftPos + LeftSliderThumbCanvas.Width;

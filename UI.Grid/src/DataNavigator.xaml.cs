@@ -178,7 +178,7 @@ namespace UI.Grid
         /// </summary>
         private int GetTotalPages(int totalRecords, int pageSize)
         {
-            return (int)Math.Ceiling((double)totalRecords / (double)pageSize);
+            return (int)Math.Ceiling((double)totalRecords / pageSize);
         }
     }    
 }

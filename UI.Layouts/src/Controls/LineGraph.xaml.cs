@@ -91,7 +91,7 @@ namespace MiroVex.UI.Layouts.Controls
             completed = (TextBlock)LineGraphCanvas.FindName("Complete");
             LineGraphLine newLine = new LineGraphLine();
             newLine.SetValue(LineGraphLine.NameProperty, "LineGraph");
-            ((Canvas)((Canvas)LineGraphCanvas).FindName("GraphLineCanvas")).Children.Add(newLine);
+            ((Canvas)LineGraphCanvas.FindName("GraphLineCanvas")).Children.Add(newLine);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace MiroVex.UI.Layouts.Controls
                 savings = Math.Round(numMonths * monthlyInterest / 2.0);
             }
 
-            TextBlock text = (TextBlock)this.LineGraphCanvas.FindName("SavingsAmount") as TextBlock;
+            TextBlock text = (TextBlock)this.LineGraphCanvas.FindName("SavingsAmount");
             text.Text = Converters.FormmaterExtension.ToCurrency(savings);
         }
 
@@ -245,8 +245,8 @@ namespace MiroVex.UI.Layouts.Controls
             TimeSpan timeSpan1 = date - startDate;
             TimeSpan timeSpan2 = startDate.AddMonths(numberOfPayments) - startDate;
 
-            double numDays1 = (double)timeSpan1.Days;
-            double numDays2 = (double)timeSpan2.Days;
+            double numDays1 = timeSpan1.Days;
+            double numDays2 = timeSpan2.Days;
 
             // Ratio by days, so the inverse of PositionToDate only to within a month.
             double ratio = numDays1 / numDays2;
@@ -325,7 +325,7 @@ namespace MiroVex.UI.Layouts.Controls
             {
                 // The line track is measured from the axis start to the thumb center, so margin
                 // and half thumb are removed.
-                valid = line.SetTrack(pos - initialOffset - (double)SliderThumb.Height / 2, true);
+                valid = line.SetTrack(pos - initialOffset - SliderThumb.Height / 2, true);
             }
 
             if (valid == true)
@@ -368,7 +368,7 @@ namespace MiroVex.UI.Layouts.Controls
             minimum += 143;
 
             // Distance of the slider center from the clamped minimum.
-            double actual = Math.Abs(minimum - ((double)SliderCanvas.GetValue(Canvas.LeftProperty) + (double)SliderCanvas.Width/2));
+            double actual = Math.Abs(minimum - ((double)SliderCanvas.GetValue(Canvas.LeftProperty) + SliderCanvas.Width/2));
 
             return actual;
         }
@@ -400,7 +400,7 @@ namespace MiroVex.UI.Layouts.Controls
             this.SetSlider(newPercentPos - ((double)SliderCanvas.GetValue(Canvas.LeftProperty) + sliderThumbWidth + .8));
 
             // update start notch as well (default 0.0 == now!)
-            Path notch = (Path)LineGraphCanvas.FindName("StartNotch") as Path;
+            Path notch = (Path)LineGraphCanvas.FindName("StartNotch");
             notch.SetValue(Canvas.LeftProperty, newPercentPos - (sliderThumbWidth/2) - 0.8);
 
             DateTime nextCompletionDate = PositionToDate(newPercentPos - sliderThumbWidth - 0.8, Axis.Width,

@@ -78,7 +78,6 @@ namespace MiroVex.UI.Layouts.Controls {
         /// </summary>
         void OnMouseLeave(object sender, EventArgs e) {
             Storyboard flyback = (Storyboard)Root.FindName("BrowserFlyback");
-            Storyboard flyout = (Storyboard)Root.FindName("BrowserFlyout");
             mouseOver = false;
 
             // An enter or leave that arrives while either storyboard runs is dropped, not queued,
@@ -94,7 +93,6 @@ namespace MiroVex.UI.Layouts.Controls {
         /// Since this is a root level event handler it doesn't matter what the sender is
         /// </summary>
         void OnMouseEnter(object sender, MouseEventArgs e) {
-            Storyboard flyback = (Storyboard)Root.FindName("BrowserFlyback");
             Storyboard flyout = (Storyboard)Root.FindName("BrowserFlyout");
             mouseOver = true;
 

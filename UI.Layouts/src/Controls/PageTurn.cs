@@ -59,9 +59,7 @@ namespace MiroVex.UI.Layouts.Controls
         /// </summary>
         private void OnPageChanged(object sender, EventArgs e)
         {
-            bool notify = true;
-
-            if(this.MonthChanged != null && notify == true)
+            if(this.MonthChanged != null)
             {
                 // The sender becomes this control, while the navigation manager's event args are
                 // passed on unchanged.
@@ -189,9 +187,9 @@ namespace MiroVex.UI.Layouts.Controls
         public String GetTwoDigitInt(int number)
         {
             if (number < 0 || number >= 10)
-                return ((int)Math.Floor((double)number)).ToString();
+                return number.ToString();
             else
-                return "0" + ((int)Math.Floor((double)number)).ToString();
+                return "0" + number.ToString();
         }
 
         #endregion

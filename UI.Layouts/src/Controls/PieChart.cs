@@ -132,7 +132,7 @@ namespace MiroVex.UI.Layouts.Controls
                 totalContributionPercent = 0;
                 for (int index = 0; index < pieSliceList.Count; index++)
                 {
-                    totalContributionPercent += (double)pieSliceList[index].SliceContribution;
+                    totalContributionPercent += pieSliceList[index].SliceContribution;
                 }
                 return totalContributionPercent;
             }
@@ -245,7 +245,7 @@ namespace MiroVex.UI.Layouts.Controls
 
             // Reorder slices in list by fund type so that contiguous
             // slices are combined adjacently
-            for (int index = 0; index < (int)EnrollmentFund.numFundTypes; index++)
+            for (int index = 0; index < EnrollmentFund.numFundTypes; index++)
             {
                 for (int sliceIndex = 0; sliceIndex < pieSliceList.Count; sliceIndex++)
                 {
@@ -666,7 +666,7 @@ namespace MiroVex.UI.Layouts.Controls
         /// </summary>
         private void OnPieSliceMouseUp(object sender, MouseEventArgs e)
         {
-            currentPieSlice = (PieSlice)((EnrollmentFund)sender).ParentSlice;
+            currentPieSlice = ((EnrollmentFund)sender).ParentSlice;
             // A slice is raised to z-index 2 on mouse down, so it draws above its neighbors while
             // dragged. It is dropped back to 1 on release.
             currentPieSlice.SetValue(Canvas.ZIndexProperty, 1);
@@ -718,7 +718,7 @@ namespace MiroVex.UI.Layouts.Controls
 
         private void OnPieSliceMouseDown(object sender, EventArgs e)
         {
-            PieSlice slice = (PieSlice)((EnrollmentFund)sender).ParentSlice;
+            PieSlice slice = ((EnrollmentFund)sender).ParentSlice;
             slice.SetValue(Canvas.ZIndexProperty, 2);
         }
 

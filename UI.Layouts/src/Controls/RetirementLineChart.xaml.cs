@@ -426,7 +426,7 @@ namespace MiroVex.UI.Layouts.Controls
                 InsufficientAssetsBalloon.Opacity = 1;
                 // The balloon sits midway between the start of the first shortfall stretch and the
                 // end of the last closed one. For example, start 3 and end 9 give middle 6.
-                int middle = aStartArea + Convert.ToInt32((aEndArea - aStartArea) / 2);
+                int middle = aStartArea + (aEndArea - aStartArea) / 2;
                 
                 InsufficientAssetsBalloon.SetValue(Canvas.LeftProperty, (double) essentialExpensesPoints[middle].GetValue(Canvas.LeftProperty));
                 InsufficientAssetsBalloon.SetValue(Canvas.TopProperty, (double)essentialExpensesPoints[middle].GetValue(Canvas.TopProperty) + 5);

@@ -71,8 +71,7 @@ namespace MiroVex.UI.Layouts.DataAccesses
 
     public List<Account> GetAccounts ( AccountType t ) 
     {
-       List<Account> accounts = null;
-       accounts = GetAccounts ();
+       List<Account> accounts = GetAccounts ();
        List<Account> listOfAccounts = new List<Account> ();
        for ( int i = 0; i < accounts.Count; i++ )
        {
