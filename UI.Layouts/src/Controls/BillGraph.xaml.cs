@@ -86,7 +86,6 @@ namespace MiroVex.UI.Layouts.Controls
                     GradientStop gradientStop1 = Root.FindName("Bar" + i + "Gradient1") as GradientStop;
                     GradientStop gradientStop2 = Root.FindName("Bar" + i + "Gradient2") as GradientStop;
 
-                   
                     gradientStop0.Color = Utils.HexToColor("#FFA0CAEB");
                     gradientStop1.Color = Utils.HexToColor("#FF83B7E2");
                     gradientStop2.Color = Utils.HexToColor("#FF0000D0");
